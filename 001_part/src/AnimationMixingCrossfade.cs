@@ -1,0 +1,57 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AnimationMixingCrossfade : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        // The copy of shoot is limited to gun and spine1 and their children, so it plays over the
+        // legs while running.
+        animation.AddClip(((AnimationState)this.animation["shoot"]).clip, "shootUpperBody");
+        ((AnimationState)animation["shootUpperBody"]).AddMixingTransform(transform.Find("mover/gun"));
+        ((AnimationState)animation["shootUpperBody"]).AddMixingTransform(transform.Find("mover/roothandle/spine1"));
+        animation.wrapMode = WrapMode.Loop;
+        ((AnimationState)animation["jump"]).wrapMode = WrapMode.Once;
+        ((AnimationState)animation["shoot"]).wrapMode = WrapMode.Once;
+        ((AnimationState)animation["shootUpperBody"]).wrapMode = WrapMode.Once;
+        ((AnimationState)animation["idle"]).layer = -1;
+        ((AnimationState)animation["run"]).layer = -1;
+        // Nothing plays until Update's first crossfade.
+        animation.Stop();
+    }
+
+    public virtual void Update()
+    {
+        float num = Input.GetAxis("Vertical");
+        if (!(Mathf.Abs(num) <= 0.1f))
+        {
+            animation.CrossFade("run");
+            ((AnimationState)animation["run"]).speed = Mathf.Sign(Input.GetAxis("Vertical"));
+        }
+        else
+        {
+            animation.CrossFade("idle");
+        }
+        if (Input.GetButtonDown("Jump"))
+        {
+            animation.CrossFade("run", 0.3f);
+        }
+        if (Input.GetButtonDown("Fire1"))
+        {
+            // Above half run weight, only the upper body shoots so the legs keep running.
+            if (!(((AnimationState)animation["run"]).weight <= 0.5f))
+            {
+                animation.CrossFadeQueued("shootUpperBody", 0.3f, QueueMode.PlayNow);
+            }
+            else
+            {
+                animation.CrossFadeQueued("shoot", 0.3f, QueueMode.PlayNow);
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using UnityEngine;
+
+[Serializable, AddComponentMenu("Camera-Control/Smooth Follow")]
+public class SmoothFollow : MonoBehaviour
+{
+    private Transform target;
+    private Transform targetToCheck;
+    private Transform cachedTransform;
+    private RaycastHit hit;
+    public float distance = 10f;
+    public float height = 5f;
+    public float heightDamping = 2f;
+    public float rotationDamping = 3f;
+    public bool collides = true;
+    public bool collidesFollow = true;
+    public Vector3 rayCastPos = Vector3.zero;
+    public Vector3 mPlayerDirection = Vector3.zero;
+    public bool playerInsideTrigger;
+    public bool camInsideTrigger;
+
+    /// <summary>
+    /// Start waits a frame before looking up the targets; until then target is null and LateUpdate
+    /// returns early. Both named objects must exist or Start throws.
+    /// </summary>
+    public virtual System.Collections.IEnumerator Start()
+    {
+        cachedTransform = transform;
+        yield return new WaitForSeconds(0);
+        target = GameObject.Find("thirdPersonCamTarget").transform;
+        targetToCheck = GameObject.Find("player").transform;
+    }
+
+    public virtual void SetCollides(bool mVal)
+    {
+        collides = mVal;
+    }
+
+    public virtual void LateUpdate()
+    {
+        bool flag = true;
+        if (!(UnityEngine.Object)target)
+        {
+            return;
+        }
+        // Only yaw is followed. The camera sits distance behind the target along the damped yaw,
+        // with height damped separately.
+        float y = target.eulerAngles.y;
+        float num = target.position.y + height;
+        float y2 = transform.eulerAngles.y;
+        float y3 = cachedTransform.position.y;
+        // Example: rotationDamping 3 at 60 fps closes 5% of the remaining angle per frame.
+        y2 = Mathf.LerpAngle(y2, y, rotationDamping * Time.deltaTime);
+        y3 = Mathf.Lerp(y3, num, heightDamping * Time.deltaTime);
+        Quaternion quaternion = Quaternion.Euler(0, y2, 0);
+        cachedTransform.position = target.position;
+        cachedTransform.position = cachedTransform.position - quaternion * Vector3.forward * distance;
+        float num2 = y3;
+        Vector3 vector = cachedTransform.position;
+        float num3;
+        vector.y = (num3 = num2);
+        Vector3 vector2;
+        cachedTransform.position = (vector2 = vector);
+        cachedTransform.LookAt(target);
+        // While collides is true, rotationDamping is overwritten every frame after use (10 or 5),
+        // so the inspector value applies only for one frame.
+        if (collides)
+        {
+            if (collidesFollow == flag)
+            {
+                rotationDamping = 10;
+            }
+            else
+            {
+                rotationDamping = 5;
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

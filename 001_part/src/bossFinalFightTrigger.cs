@@ -1,0 +1,30 @@
+/// <summary>
+/// Trigger zone for the final boss fight; it fires the boss spawn at most once per instance.
+/// </summary>
+[System.Serializable]
+public class BossFinalFightTrigger : UnityEngine.MonoBehaviour {
+	public themeManager themeManagerHordeFightTrigger;
+	private int levelIndex;
+	private bool alreadyEntered;
+	
+	public BossFinalFightTrigger () {
+		levelIndex = 1;
+	}
+	
+	public virtual void Start () {
+	}
+	
+	public virtual new void OnTriggerEnter (UnityEngine.Collider other) {
+		// The flag is set before the name check, so the first collider of any name uses up the
+		// trigger.
+		if (!alreadyEntered) {
+			alreadyEntered = true;
+			if (((UnityEngine.Object)((UnityEngine.Component)other).gameObject).name == "player") {
+				themeManagerHordeFightTrigger.StartCoroutine_Auto(themeManagerHordeFightTrigger.SpawnBoss());
+			}
+		}
+	}
+	
+	public virtual void Main () {
+	}
+}

@@ -1,0 +1,73 @@
+/// <summary>
+/// Fades a GUITexture from opaque to transparent and can then start a slow rise.
+/// </summary>
+[System.Serializable]
+public class FadeInOut : UnityEngine.MonoBehaviour {
+	public bool doAlsoFadeOut;
+	public float fadeOutCycles;
+	private float BackgroundFlickSpeed;
+	private UnityEngine.GUITexture myGuiTexture;
+	private bool switchTo;
+	
+	public FadeInOut () {
+		fadeOutCycles = 0.0055f;
+		BackgroundFlickSpeed = 0.05f;
+	}
+	
+	public virtual void Start () {
+		myGuiTexture = ((UnityEngine.Component)((object)((UnityEngine.Component)this).gameObject.GetComponent(typeof(UnityEngine.GUITexture)) as UnityEngine.GUITexture)).guiTexture;
+		// Start fully opaque. Example: 1 / 0.0055 gives about 182 ticks of 0.05 s, roughly 9.1 s
+		// of fade.
+		int alpha = 1;
+		UnityEngine.Color newGuiAlpha = myGuiTexture.color;
+		newGuiAlpha.a = alpha;
+		myGuiTexture.color = newGuiAlpha;
+		InvokeRepeating("BackgroundFlick", (float)0, BackgroundFlickSpeed);
+	}
+	
+	public virtual new void BackgroundFlick () {
+		if (!switchTo) {
+			// Once alpha is below zero, this branch stops changing it. FadeOut can then start only
+			// once.
+			if (!(myGuiTexture.color.a < 0)) {
+				float newAlpha = myGuiTexture.color.a - fadeOutCycles;
+				UnityEngine.Color fadedColor = myGuiTexture.color;
+				fadedColor.a = newAlpha;
+				myGuiTexture.color = fadedColor;
+				if (!(myGuiTexture.color.a >= 0) && doAlsoFadeOut) {
+					StartCoroutine_Auto(FadeOut((float)3));
+				}
+			}
+		} else {
+			// This runs from InvokeRepeating, so deltaTime is the current frame's delta and not
+			// the 0.05 s tick.
+			float newAlpha2 = myGuiTexture.color.a + 0.01f * UnityEngine.Time.deltaTime;
+			UnityEngine.Color risingColor = myGuiTexture.color;
+			risingColor.a = newAlpha2;
+			myGuiTexture.color = risingColor;
+		}
+	}
+	
+	public virtual new float GetTextureAlpha () {
+		return myGuiTexture.color.a;
+	}
+	
+	public virtual new void FadeIn () {
+		switchTo = false;
+	}
+	
+	/// <summary>
+	/// After the delay, alpha snaps to 0 and the rising branch takes over.
+	/// </summary>
+	public virtual new System.Collections.IEnumerator FadeOut (float secs) {
+		yield return new UnityEngine.WaitForSeconds(secs);
+		int alpha = 0;
+		UnityEngine.Color hiddenColor = myGuiTexture.color;
+		hiddenColor.a = alpha;
+		myGuiTexture.color = hiddenColor;
+		switchTo = true;
+	}
+	
+	public virtual void Main () {
+	}
+}

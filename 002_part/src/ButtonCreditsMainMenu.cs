@@ -1,0 +1,138 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Loads sceneToLoad after a delay on every release, for example the credits scene.
+/// </summary>
+public class ButtonCreditsMainMenu : MonoBehaviour
+{	
+	public bool ItIsAnAdditiveScene;
+	
+	private GUIQuadObj thisObject;
+	private Color thisColor;
+	private bool isPressed = false;
+	private AudioSource audioSource;
+	
+	public int sceneToLoad = 2;
+	public float timeToWaitBeforeLoading = 1.0f;
+	
+	public bool visibleOnStart = true;
+	
+	private bool allowPress = true;
+	private bool isActive = true;
+	
+	
+	void Start () 
+	{
+		thisObject = this.gameObject.GetComponent<GUIQuadObj>();
+		
+		// The alpha of 0.75 set just below replaces whatever this call chose.
+		SetButtonVisible(visibleOnStart);
+		
+		thisColor.a = 0.75f;
+		thisObject.SetRGBA(thisColor);
+		
+		audioSource = gameObject.audio;
+	}
+	
+	void onGUIDown(TouchWrapper pTouch)
+	{
+		audioSource.Play();
+		if(isActive)
+		{
+			if(allowPress)
+			{			
+				Debug.Log(this.gameObject.name+" Began");
+				
+				if(!isPressed)
+				{
+					thisColor.a = 1;
+					thisObject.SetRGBA(thisColor);
+				}
+			}
+						
+			isPressed = true;
+		}
+	}
+	
+	IEnumerator onGUIUp(TouchWrapper pTouch)
+	{
+		if(isActive)
+		{
+			if(allowPress)
+			{	
+				Debug.Log(this.gameObject.name+" Ended");
+				
+				if(isPressed)
+				{
+					thisColor.a = 0.75f;
+					thisObject.SetRGBA(thisColor);
+				}
+			}
+			
+			isPressed = false;						
+		}
+		
+		// The wait gives the click sound and the highlight time to show before the scene changes.
+		yield return new WaitForSeconds(timeToWaitBeforeLoading);
+		allowPress = true;
+		if(ItIsAnAdditiveScene)	
+			Application.LoadLevelAdditive(sceneToLoad);
+		else
+			Application.LoadLevel(sceneToLoad);
+	}
+	
+	public void SetButtonVisible (bool mVal){
+		if (mVal==true){
+			if (isPressed==true){
+				thisColor.a = 1;
+				thisObject.SetRGBA(thisColor);
+			}else{
+				thisColor.a = 0.5f;
+				thisObject.SetRGBA(thisColor);
+			}
+		}else{	
+			thisColor.a = 0;
+			thisObject.SetRGBA(thisColor);
+		}	
+	}
+	public void SetButtonBussy (bool mVal){
+		if (mVal==true){
+				thisColor.a = 1;
+				thisObject.SetRGBA(thisColor);
+		}else{	
+				thisColor.a = 0.5f;
+				thisObject.SetRGBA(thisColor);
+		}	
+	}
+	
+	public bool GetIsPressed()
+	{
+		return isPressed;
+	}
+	
+	public void SetAllowPress(bool mVal)
+	{
+		allowPress = mVal;
+	}
+	public void SetIsActive(bool mVal)
+	{
+		isActive = mVal;
+	}
+	
+	public void AvoidAllowPress(float tmp)
+	{
+		allowPress = false;
+		StartCoroutine(CustomWait(tmp));
+	}
+    IEnumerator CustomWait(float waitTime)
+    {
+    	yield return new WaitForSeconds(waitTime);
+    	allowPress = true;
+    }
+    
+    void ResetTheGame()
+    {
+    	
+    }
+}

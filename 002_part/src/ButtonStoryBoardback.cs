@@ -1,0 +1,117 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Storyboard back button. isActive doubles as a latch: a touch-down clears it, so further downs do
+/// nothing until touch-up sets it back.
+/// </summary>
+public class ButtonStoryBoardBack : MonoBehaviour {
+	Color thisColor;
+
+	GUIQuadObj 		thisObject;	
+	private bool	isPressed = false;
+	
+	private MouseLookiPhone myMouseLook;		
+	private bool allowPress = true;	
+	public bool isActive = true;	
+	
+	void Start () {
+		thisObject 	= (GUIQuadObj) gameObject.GetComponent(typeof(GUIQuadObj));
+	    // Copying Tint keeps the quad's RGB, and only alpha marks state: 1 pressed, 0.65 idle, 0
+	    // hidden.
+	    thisColor	= thisObject.Tint;
+		SetButtonVisible(true);
+	}
+	
+	void onGUIDown ( TouchWrapper pTouch ) 
+	{
+		if(isActive)
+		{
+			isActive = false;
+			isPressed = true;
+			Debug.Log(gameObject.name + " Began");
+			thisColor.a = 1.0f;
+			thisObject.SetRGBA(thisColor);
+		}
+	}
+
+		
+	void onGUIUp ( TouchWrapper pTouch ) {
+		// This runs unconditionally, so it also re-enables a button that SetIsActive(false) had
+		// disabled.
+		isActive = true;
+		isPressed = false;
+		thisColor.a = 0.65f;
+		thisObject.SetRGBA(thisColor);
+	}
+	
+	public void SetButtonVisible(bool mVal)
+	{
+		if(mVal)
+		{
+			if(isPressed)
+			{
+				thisColor.a = 1.0f;
+				thisObject.SetRGBA(thisColor);
+			}
+			else
+			{
+				thisColor.a = 0.65f;
+				thisObject.SetRGBA(thisColor);
+			}
+		}else
+		{
+			thisColor.a = 0f;
+			thisObject.SetRGBA(thisColor);
+		}
+	}
+	
+	public void SetButtonBussy(bool mVal)
+	{
+		if(mVal)
+		{
+			thisColor.a = 1.0f;
+			thisObject.SetRGBA(thisColor);
+		}else
+		{
+			thisColor.a = 0.65f;
+			thisObject.SetRGBA(thisColor);
+		}
+	}
+	
+	public void SetIsPressed( bool mVal )
+	{
+		isPressed = mVal;
+	}
+	
+	public bool GetIsPressed()
+	{
+		return isPressed;
+	}
+	
+	public bool GetIsActive()
+	{
+		return isActive;
+	}
+	public void SetAllowPress( bool mVal )
+	{
+		allowPress = mVal;
+	}
+	
+	public void SetIsActive( bool mVal )
+	{
+		isActive = mVal;
+	}
+	
+	public void AvoidAllowPress( float tmp )
+	{
+		allowPress = false;
+		StartCoroutine(CustomWait(tmp));
+	}
+	
+	IEnumerator CustomWait( float waitTime )
+	{
+		yield return new WaitForSeconds(waitTime);
+		allowPress  = true;
+	}
+}
