@@ -43,7 +43,13 @@ namespace UnityEngine
 		{
 			return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 		}
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static MethodInfo FindMethod(Type type, string name)
+		{
+			if (!methods.TryGetValue((type, name), out var found)) methods[(type, name)] = found = LookUp(type, name);
+			return found;
+		}
+		static MethodInfo LookUp(Type type, string name)
 		{
 			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
