@@ -55,7 +55,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keepOnLoad;
 		internal bool isAsset;
-		bool activeSelf = true;
+		internal bool activeSelf = true;
 		public string tag = "Untagged";
 		public int layer;
 		public bool isStatic;

@@ -243,7 +243,7 @@ namespace UnityEngine
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
 			var g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
-			g.active = src.active;
+			g.activeSelf = src.activeSelf;
 			map[src] = g;
 			var t = g.transform;
 			t.localPosition = src.transform.localPosition; t.localRotation = src.transform.localRotation; t.localScale = src.transform.localScale;
