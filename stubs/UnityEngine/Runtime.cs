@@ -244,6 +244,8 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { SetKey(key, true); Frame(); SetKey(key, false); Frame(); }
 
 		public static void Quit() { Scene.Quit(); }
+		// The texts GUI.Label showed in the last frame's GUI pass.
+		public static IReadOnlyList<string> Labels { get { return GUI.labels; } }
 
 		// Clears everything between tests: objects, time, input, prefs, prefabs, log.
 		public static void Reset()
