@@ -132,9 +132,7 @@ public class WebController : MonoBehaviour
 			if(firstUpload){currentText.Push("Upload FAILED!");}
 		}
 		
-		// && binds tighter than ||, so while silentAutoUpload is false this pushes on every
-		// success, and on the first upload the success text is queued twice.
-		if(!firstUpload && successUpload!=lastSuccessUpload || !silentAutoUpload){
+		if(!firstUpload && (successUpload!=lastSuccessUpload || !silentAutoUpload)){
 			if(successUpload)
 				currentText.Push("Upload Successful!");
 		}
@@ -193,7 +191,7 @@ public class WebController : MonoBehaviour
 		}
 		Debug.Log(!firstDownload + "&&" +  successDownload + "!=" +  lastSuccessDownload + "   ||  " +  !silentAutoDownload); 
 		
-		// Same grouping as in the upload; only logs the result.
+		// && binds tighter than ||; this only logs the result.
 		if(!firstDownload && successDownload!=lastSuccessDownload || !silentAutoDownload){
 			if(successDownload)
 				Debug.Log("DOWNLOADING SUCCESS");
