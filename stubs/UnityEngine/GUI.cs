@@ -1,6 +1,9 @@
 // Stand-in for the Unity 3.x engine: the immediate-mode GUI, plain. TextArea gives back its text
 // plus what was typed this frame while it has the keyboard focus (the area clicked last); Button
-// is true in the frame the host clicks inside it; nothing is drawn.
+// is true in the frame the host clicks inside it; nothing is drawn, but the labels of the last
+// OnGUI pass are kept for the host to read (shownLabels, the stand-in's own, not Unity's).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public class GUIStyleState { public Color textColor; public Texture2D background; }
@@ -20,9 +23,10 @@ namespace UnityEngine
 		public static Color color = new Color(1, 1, 1, 1);
 		static Vector2? click;
 		static Rect? focus;
+		public static readonly List<(Rect position, string text)> shownLabels = new List<(Rect, string)>();
 
 		internal static void Click(Vector2 at) { click = at; }
-		internal static void BeginFrame() { }
+		internal static void BeginFrame() { shownLabels.Clear(); }
 		static bool Clicked(Rect r) { return click.HasValue && r.Contains(click.Value); }
 
 		public static string TextArea(Rect position, string text)
@@ -31,8 +35,8 @@ namespace UnityEngine
 			return focus.HasValue && focus.Value.Equals(position) ? text + Input.inputString : text;
 		}
 		public static string TextField(Rect position, string text) { return TextArea(position, text); }
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Label(Rect position, string text) { shownLabels.Add((position, text)); }
+		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
 		public static bool Button(Rect position, string text) { return Clicked(position); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(position); }
 		public static void DrawTexture(Rect position, Texture image) { }
@@ -42,6 +46,6 @@ namespace UnityEngine
 			return clientRect;
 		}
 		internal static void EndFrame() { click = null; }
-		internal static void Reset() { click = null; focus = null; skin = null; }
+		internal static void Reset() { click = null; focus = null; skin = null; shownLabels.Clear(); }
 	}
 }
