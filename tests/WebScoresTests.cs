@@ -38,7 +38,7 @@ public class WebScoresTests : EngineTest, IDisposable
 	{
 		Call(web.SubmitHighScore(name, name + "@example.com", zip, new[] { "totalDaysSurvived" }, new[] { "5" }));
 	}
-	static string Label() { return EngineHost.Labels.FirstOrDefault() ?? ""; }
+	static string Label() { return EngineHost.Labels.Select(l => l.text).FirstOrDefault() ?? ""; }
 	static string[] ExternalCalls() { return EngineHost.Log.Where(l => l.StartsWith("ExternalCall")).ToArray(); }
 
 	LevelScoresManager ScoresScreen()

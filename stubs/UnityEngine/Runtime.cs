@@ -245,7 +245,7 @@ namespace UnityEngine
 
 		public static void Quit() { Scene.Quit(); }
 		// The texts GUI.Label showed in the last frame's GUI pass.
-		public static IReadOnlyList<string> Labels { get { return GUI.labels; } }
+		public static IReadOnlyList<(Rect position, string text)> Labels { get { return GUI.shownLabels; } }
 
 		// Clears everything between tests: objects, time, input, prefs, prefabs, log.
 		public static void Reset()
