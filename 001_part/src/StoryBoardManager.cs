@@ -51,7 +51,6 @@ public class StoryBoardManager : MonoBehaviour
 		// Skip waits 3 seconds so the accept sound can finish before the level loads.
 		if(bSkip.GetIsPressed())// GO TO GAME
 		{			
-			bSkip.SetIsPressed(false);
 			audioSource.clip = menuAccept;
 			audioSource.Play();
 			

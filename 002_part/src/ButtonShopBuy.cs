@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Touch button whose press is read and cleared by its manager through GetIsPressed/SetIsPressed.
+/// Touch button whose press its manager reads through GetIsPressed and may clear with SetIsPressed.
 /// </summary>
 public class ButtonShopBuy : MonoBehaviour
 {
@@ -27,6 +27,8 @@ public class ButtonShopBuy : MonoBehaviour
 	
 	void onGUIUp(TouchWrapper pTouch)
 	{
+		isPressed = false;
+		
 		thisColor.a = 0.65f;
 		thisObject.SetRGBA(thisColor);
 	}
