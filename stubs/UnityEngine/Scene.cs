@@ -25,7 +25,8 @@ namespace UnityEngine
 
 	internal static class Scene
 	{
-		internal class Timer { public string method; public float due; public float repeat; }
+		// a timer never fires in the frame it was set; it keeps running while its object is inactive
+		internal class Timer { public string method; public float due; public float repeat; public int frame = Time.frameCount; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
@@ -149,10 +150,10 @@ namespace UnityEngine
 		{
 			foreach (var mb in objects.Where(IsLive).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
 			{
-				if (mb.destroyed || !mb.gameObject.activeInHierarchy) continue;
+				if (mb.destroyed) continue;
 				foreach (var t in mb.timers.ToList())
 				{
-					if (Time.time < t.due || !mb.timers.Contains(t)) continue;
+					if (Time.time < t.due || t.frame == Time.frameCount || !mb.timers.Contains(t)) continue;
 					if (t.repeat > 0) t.due += t.repeat; else mb.timers.Remove(t);
 					mb.CallByName(t.method, null);
 				}
