@@ -83,20 +83,18 @@ public class ButtonCharacterExitToMainMenu: MonoBehaviour
 
         
         
-        // WaitForSeconds uses scaled time, so a time scale of 0 stalls the load at this point.
+        // The time scale is reset before the wait, which runs on scaled time, so the load also
+        // happens from the pause menu and the new scene does not inherit slow motion or a pause.
+        Time.timeScale = 1.0f;
         yield return new WaitForSeconds(timeToWaitBeforeLoading);
         allowPress = true;
 
         if (ItIsAnAdditiveScene)
         {
-            // The time scale is reset before loading so the new scene does not inherit slow motion
-            // or a pause.
-            Time.timeScale = 1.0f;
             Application.LoadLevelAdditive(sceneToLoad);
         }
         else
         {
-            Time.timeScale = 1.0f;
             Application.LoadLevel(sceneToLoad);
         }
     }
