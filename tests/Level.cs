@@ -40,6 +40,12 @@ public class Level
 	public zombie[] Wave { get { return Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(zombie)), o => (zombie)o); } }
 	// a point d units ahead of the player, on the ground
 	public Vector3 Ahead(float d) { var t = Player.transform; var p = t.position + t.forward * d; p.y = 0; return p; }
+	// puts a zombie or the boss there, facing the player (upright, so its box stands in the line of fire)
+	public void Place(Component c, float d)
+	{
+		c.transform.position = Ahead(d);
+		c.transform.rotation = Player.transform.rotation * Quaternion.Euler(0, 180, 0);
+	}
 
 	// What the character menu sets for a new game (ButtonCharacterMenuStartGame).
 	public static void NewGame(int playerIndex = 1)
