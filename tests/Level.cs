@@ -47,6 +47,12 @@ public class Level
 		c.transform.rotation = Player.transform.rotation * Quaternion.Euler(0, 180, 0);
 	}
 
+	// the player's input: a click of the fire (mouse) button; walking forward with the stick
+	public static void Click() { EngineHost.SetMouseButton(0, true); EngineHost.Frame(); EngineHost.SetMouseButton(0, false); EngineHost.Frame(); }
+	public static void Walk(float seconds, float stick = 1) { EngineHost.SetAxis("Vertical", stick); EngineHost.Run(seconds); EngineHost.SetAxis("Vertical", 0); }
+	// int PlayerPrefs as a saved game holds them: Prefs("Level Index", 2, "mountedWeapon", 5)
+	public static void Prefs(params object[] kv) { for (int i = 0; i < kv.Length; i += 2) PlayerPrefs.SetInt((string)kv[i], (int)kv[i + 1]); }
+
 	// What the character menu sets for a new game (ButtonCharacterMenuStartGame).
 	public static void NewGame(int playerIndex = 1)
 	{
