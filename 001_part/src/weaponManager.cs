@@ -296,7 +296,7 @@ public class weaponManager : MonoBehaviour
 	/// <summary>
 	/// Returns true only when the clip is empty and reserve remains. noMoreAmmoLeft is set when
 	/// both are empty. Clipless weapons never need a reload but can still run dry; for them the
-	/// flag is set but never cleared here.
+	/// flag follows the reserve.
 	/// </summary>
 	public bool DoWeaponNeedReload(int weaponIndex)
 	{
@@ -324,10 +324,7 @@ public class weaponManager : MonoBehaviour
 		}
 		else
 		{
-			if (playerWeaponsAmmoCount[checked(weaponIndex - 1)] < 1)
-			{
-				noMoreAmmoLeft = true;
-			}
+			noMoreAmmoLeft = playerWeaponsAmmoCount[checked(weaponIndex - 1)] < 1;
 			result = false;
 		}
 		return result;
