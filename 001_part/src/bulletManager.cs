@@ -50,6 +50,7 @@ public class bulletManager : MonoBehaviour
 		mFireRef.particleEmitter.emit = false;
 		mFireRef2.particleEmitter.emit = false;
 		myFireParticleAnimator2 = mFireRef2.GetComponent(typeof(ParticleAnimator)) as ParticleAnimator;
+		myBulletParticleAnimator = mBulletRef.GetComponent(typeof(ParticleAnimator)) as ParticleAnimator;
 		mFireShoot = mFireShootRef.GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
 		mGunShoot = mGunShootRef.GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
 		yield return new WaitForSeconds(0f);
@@ -325,8 +326,6 @@ public class bulletManager : MonoBehaviour
 				if (hit.collider.tag == "boss")
 				{
 					print("A zombie was hit!");
-					// myBulletParticleAnimator is never assigned in this class, so this line
-					// relies on it being set elsewhere.
 					myBulletParticleAnimator.doesAnimateColor = true;
 					tempZombie2 = hit.collider.GetComponent(typeof(boss)) as boss;
 					tempZombie2.DamageZombie(damageInt);
