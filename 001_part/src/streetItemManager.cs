@@ -37,9 +37,9 @@ public class StreetItemManager : MonoBehaviour {
         itemPickUpSource.Play();
         Destroy(item);
         StartCoroutine(HideTextAtherFewSecs(6));
-        // The int overload of Random.Range excludes the maximum, so this gives 3 to 12; the
-        // rounding changes nothing.
-        randomUnlockedWeapon=(int)Mathf.Round(Random.Range(3, 13));
+        // The int overload of Random.Range excludes the maximum, so this gives the weapon slots
+        // 3 to 11; the rounding changes nothing.
+        randomUnlockedWeapon=(int)Mathf.Round(Random.Range(3, 12));
         if(pInventoryItems.CheckIfItemIsUnlocked(randomUnlockedWeapon)){
 				mWeaponManager.AddAmmoToThisWeapon(pInventoryItems.GetItemID(randomUnlockedWeapon));
 				streetItemText.text="you got "+pInventoryItems.GetItemName(randomUnlockedWeapon)+" ammo.";
