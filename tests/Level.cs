@@ -19,21 +19,10 @@ public class Level
 	static readonly string[] Bones = { "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh/Bip01 L Calf", "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh/Bip01 R Calf",
 		Neck + "/Bip01 Head", Neck + "/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand", RightHand };
 
-	public StreetBuilder Builder;
-	public zombieManager Zombies;
-	public MoneyExpManager Money;
-	public weaponManager Weapons;
-	public bulletManager Bullets;
-	public StreetItemManager Items;
-	public PlayerInventoryItems Inventory;
-	public endOfLevelTrigger Exit;
-	public themeManager Theme;
-	public ButtonStatesAim Aim;
-	public ButtonStates Fire;
-	public ButtonStatesReload Reload;
-	public GUIText EnergyText, AmmoText, ItemText;
-	public SmoothFollow CamHelper;
-	public Camera Cam;
+	public StreetBuilder Builder; public zombieManager Zombies; public MoneyExpManager Money; public weaponManager Weapons;
+	public bulletManager Bullets; public StreetItemManager Items; public PlayerInventoryItems Inventory; public endOfLevelTrigger Exit;
+	public themeManager Theme; public ButtonStatesAim Aim; public ButtonStates Fire; public ButtonStatesReload Reload;
+	public GUIText EnergyText, AmmoText, ItemText; public SmoothFollow CamHelper; public Camera Cam;
 
 	// the model that renamed itself "player" (null before the first frame)
 	public player Player { get { var g = GameObject.Find("player"); return g == null ? null : (player)g.GetComponent(typeof(player)); } }
@@ -56,11 +45,8 @@ public class Level
 	// What the character menu sets for a new game (ButtonCharacterMenuStartGame).
 	public static void NewGame(int playerIndex = 1)
 	{
-		foreach (var k in new[] { "itemsToDefaultValues", "weaponsToDefaultValues", "playerToDefaultValues" }) PlayerPrefs.SetInt(k, 1);
-		PlayerPrefs.SetInt("playerIndex", playerIndex);
-		PlayerPrefs.SetInt("Level Index", 1);
-		PlayerPrefs.SetInt("playerMoney", 0);
-		PlayerPrefs.SetInt("playerExp", 0);
+		Prefs("itemsToDefaultValues", 1, "weaponsToDefaultValues", 1, "playerToDefaultValues", 1, "playerIndex", playerIndex,
+			"Level Index", 1, "playerMoney", 0, "playerExp", 0);
 	}
 
 	// more runs inside the build, after the level's objects exist (add objects, set fields there).
@@ -71,32 +57,20 @@ public class Level
 		EngineHost.BuildScene(() => { l.Make(); more?.Invoke(l); });
 		return l;
 	}
-	public static Level Start(Action<Level> more = null)
-	{
-		var l = Build(more);
-		EngineHost.Run(0.2f);
-		return l;
-	}
+	public static Level Start(Action<Level> more = null) { var l = Build(more); EngineHost.Run(0.2f); return l; }
 
 	void Make()
 	{
 		EnergyText = Add<GUIText>("energyText"); AmmoText = Add<GUIText>("ammoText"); ItemText = Add<GUIText>("streetItemText");
 		Aim = Button<ButtonStatesAim>("bAim"); Fire = Button<ButtonStates>("bFire"); Reload = Button<ButtonStatesReload>("bReload");
-		Button<ButtonStatesStick>("bPadStick");
-		Add<Light>("flashlight");
-		Add<AudioSource>("zAudioSourceWooshsObj");
+		Button<ButtonStatesStick>("bPadStick"); Add<Light>("flashlight"); Add<AudioSource>("zAudioSourceWooshsObj");
 		var helper = Go("thirdPersonCamHelper", null, -5, 5, 0);
 		helper.transform.rotation = Quaternion.Euler(0, 90, 0);
-		CamHelper = Add<SmoothFollow>(helper);
-		CamHelper.height = 1;
-		Cam = Add<Camera>(Go("thirdPersonCam", helper.transform));
-		Cam.tag = "MainCamera";
-		Zombies = Add<zombieManager>("zombieManagerP");
-		Money = Add<MoneyExpManager>("zMoneyExpManager");
-		Weapons = Add<weaponManager>("weaponManagerP");
-		Weapons.myAmmoText = AmmoText;
-		Bullets = Add<bulletManager>("bulletManagerP");
-		Bullets.mCam = Cam;
+		CamHelper = Add<SmoothFollow>(helper); CamHelper.height = 1;
+		Cam = Add<Camera>(Go("thirdPersonCam", helper.transform)); Cam.tag = "MainCamera";
+		Zombies = Add<zombieManager>("zombieManagerP"); Money = Add<MoneyExpManager>("zMoneyExpManager");
+		Weapons = Add<weaponManager>("weaponManagerP"); Weapons.myAmmoText = AmmoText;
+		Bullets = Add<bulletManager>("bulletManagerP"); Bullets.mCam = Cam;
 		Bullets.mBulletRef = Particles("bulletSparks"); Bullets.mBulletBloodRef = Particles("bulletBlood");
 		Bullets.mFireRef = Particles("fire"); Bullets.mFireRef2 = Particles("fireLong");
 		Bullets.mGunShootRef = Particles("gunShoot"); Bullets.mFireShootRef = Particles("fireShoot");
@@ -118,44 +92,35 @@ public class Level
 			slots[i].itemID = gun ? i - 2 : i == 12 ? 13 : 10 + i;
 			slots[i].itemPoints = gun ? 0 : 25 << Math.Min(i, 2);
 		}
-		Inventory.item1 = slots[0].gameObject; Inventory.item2 = slots[1].gameObject; Inventory.item3 = slots[2].gameObject; Inventory.item4 = slots[12].gameObject;
-		Inventory.item1Item = slots[0]; Inventory.item2Item = slots[1]; Inventory.item3Item = slots[2]; Inventory.item4Item = slots[12];
-		var guns = new[] { "gun1", "gun2", "gun3", "gun4", "gun5", "gun6", "gun7", "gun8", "gun9" };
-		for (int g = 0; g < 9; g++)
+		for (int i = 0; i < 13; i++) // item1-3, gun1-9, item4 and their Items
 		{
-			typeof(PlayerInventoryItems).GetField(guns[g]).SetValue(Inventory, slots[g + 3].gameObject);
-			typeof(PlayerInventoryItems).GetField(guns[g] + "Item").SetValue(Inventory, slots[g + 3]);
+			string field = i < 3 ? "item" + (i + 1) : i < 12 ? "gun" + (i - 2) : "item4";
+			typeof(PlayerInventoryItems).GetField(field).SetValue(Inventory, slots[i].gameObject);
+			typeof(PlayerInventoryItems).GetField(field + "Item").SetValue(Inventory, slots[i]);
 		}
 		var items = Go("zStreetItemManager");
 		Add<AudioSource>(items);
-		Items = Add<StreetItemManager>(items);
-		Items.streetItemText = ItemText;
+		Items = Add<StreetItemManager>(items); Items.streetItemText = ItemText;
 		var theme = Go("zThemeManagerBossHordeTrigger");
 		Box(theme, new Vector3(0, 5, 0), new Vector3(10, 5, 25), true);
-		Theme = Add<themeManager>(theme);
-		Theme.myZombieManager = Zombies;
+		Theme = Add<themeManager>(theme); Theme.myZombieManager = Zombies;
 		var exit = Go("endOfLevelTrigger");
 		Box(exit, new Vector3(0, 5, 0), new Vector3(10, 5, 10), true);
-		Exit = Add<endOfLevelTrigger>(exit);
-		Exit.myInventory = Inventory;
+		Exit = Add<endOfLevelTrigger>(exit); Exit.myInventory = Inventory;
 		Builder = Add<StreetBuilder>("zStreetBuilder");
-		Builder.endOfLevelTrans = exit.transform;
-		Builder.bossHordeTriggerTrans = theme.transform;
+		Builder.endOfLevelTrans = exit.transform; Builder.bossHordeTriggerTrans = theme.transform;
 		var chainsaw = Add<AudioSource>("chainsawAudio"); var pain = Add<AudioSource>("painAudio"); var foots = Add<AudioSource>("footsAudio");
 		foreach (var name in Models)
 		{
 			var m = Go(name, null, 5, 0, 0);
-			m.tag = "Player";
-			m.transform.rotation = Quaternion.Euler(0, 90, 0);
+			m.tag = "Player"; m.transform.rotation = Quaternion.Euler(0, 90, 0);
 			Rig(m.transform, false);
 			Box(m, new Vector3(0, 2.5f, 0), new Vector3(1, 2.5f, 1), false, typeof(CharacterController));
 			Add<Animation>(m); Add<AudioSource>(m);
 			var walker = Add<FPSWalkeriPhone>(m);
 			var look = Add<MouseLookiPhone>(m);
-			look.axes = MouseLookiPhone.RotationAxes.MouseX;
-			look.mCamTransform = Cam.transform;
-			var sticks = Add<iPhoneAnalogSticks>(m);
-			sticks.fpsWalkeriPhone = walker; sticks.look2 = look;
+			look.axes = MouseLookiPhone.RotationAxes.MouseX; look.mCamTransform = Cam.transform;
+			var sticks = Add<iPhoneAnalogSticks>(m); sticks.fpsWalkeriPhone = walker; sticks.look2 = look;
 			var p = Add<player>(m);
 			p.energyText = EnergyText; p.myButtonAIM = Aim; p.myButtonFire = Fire; p.myButtonReload = Reload;
 			p.myCamHelper = CamHelper; p.myWeaponM = Weapons; p.myBulletManager = Bullets; p.mMLookiPhone = look;
@@ -184,8 +149,7 @@ public class Level
 		{
 			var p = EngineHost.NewPrefab("prefabs/itemsPickup/trigger" + pickups[i] + "P");
 			Box(p, new Vector3(0, 2, 0), new Vector3(2, 2, 2), true);
-			var item = Add<StreetItem>(p);
-			item.isItem = i > 0; item.iCategory = i;
+			var item = Add<StreetItem>(p); item.isItem = i > 0; item.iCategory = i;
 		}
 		// buildings 15 to 30 long; the "right" marker is where the next one starts (the row turns them 180)
 		foreach (var family in new[] { "industrials/ind", "talls1/tall", "talls2/tallapp", "shops/shop" })
@@ -215,13 +179,8 @@ public class Level
 			var t = root;
 			foreach (var part in path.Split('/'))
 			{
-				var next = t.Find(part);
-				if (next == null)
-				{
-					next = Go(part, t, 0, part == "Bip01" ? 3 : 0, 0).transform;
-					if (ragdoll) Add<Rigidbody>(next.gameObject);
-				}
-				t = next;
+				t = t.Find(part) ?? Go(part, t, 0, part == "Bip01" ? 3 : 0, 0).transform;
+				if (ragdoll && t.rigidbody == null) Add<Rigidbody>(t.gameObject);
 			}
 		}
 	}
