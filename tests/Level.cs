@@ -1,9 +1,7 @@
-// Test host for the street level (scene 3). Build() makes, inside EngineHost.BuildScene, the
-// objects the level's scripts find by name (GameObject.Find, transform.Find) and registers the
-// prefabs they load with Resources.Load, as the scene and its prefabs hold them; Start() also runs
-// the first frames (the player model is picked and set up, the managers find each other, the wave
-// spawns). Layout: the main street runs from x = 0 along +x; the player starts at (5, 0, 0) facing
-// +x, the camera 10 behind it.
+// Test host for the street level (scene 3). Build() makes, inside EngineHost.BuildScene, the objects
+// the level's scripts find by name and registers the prefabs they load, as the scene and its prefabs
+// hold them; Start() also runs the first frames (player model picked and set up, wave spawned).
+// The main street runs from x = 0 along +x; the player starts at (5, 0, 0) facing +x.
 using System;
 using UnityEngine;
 
@@ -14,7 +12,7 @@ public class Level
 	public static readonly string[] Guns = { "9mmP", "desertEagleP", "flameThrowerP", "huntingRifleP", "m16P", "miniGunP", "shotGunP", "uziP", "chainsawP" };
 	static readonly string[] ItemNames = { "bandage", "energy drink", "first aid kit", "Handgun 9 Cal", "Handgun 41 Cal", "Flame-Thrower",
 		"Hunting-Rifle", "Assault-Rifle", "Mini-Gun", "Shotgun", "SMG", "Chainsaw", "adrenaline drink" };
-	const string Spine1 = "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1", Neck = Spine1 + "/Bip01 Neck";
+	const string Neck = "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck";
 	public const string RightHand = Neck + "/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/Bip01 R Hand";
 	static readonly string[] Bones = { "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh/Bip01 L Calf", "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh/Bip01 R Calf",
 		Neck + "/Bip01 Head", Neck + "/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand", RightHand };
@@ -185,12 +183,7 @@ public class Level
 		}
 	}
 
-	static GameObject Particles(string name)
-	{
-		var g = Go(name);
-		Add<ParticleEmitter>(g); Add<ParticleAnimator>(g);
-		return g;
-	}
+	static GameObject Particles(string name) { var g = Go(name, null); Add<ParticleEmitter>(g); Add<ParticleAnimator>(g); return g; }
 	static void Markers(GameObject parent, params object[] m)
 	{
 		for (int i = 0; i < m.Length; i += 3) Go((string)m[i], parent.transform, Convert.ToSingle(m[i + 1]), 0, Convert.ToSingle(m[i + 2]));
