@@ -15,11 +15,9 @@ public class BossFinalFightTrigger : UnityEngine.MonoBehaviour {
 	}
 	
 	public virtual new void OnTriggerEnter (UnityEngine.Collider other) {
-		// The flag is set before the name check, so the first collider of any name uses up the
-		// trigger.
 		if (!alreadyEntered) {
-			alreadyEntered = true;
 			if (((UnityEngine.Object)((UnityEngine.Component)other).gameObject).name == "player") {
+				alreadyEntered = true;
 				themeManagerHordeFightTrigger.StartCoroutine_Auto(themeManagerHordeFightTrigger.SpawnBoss());
 			}
 		}
