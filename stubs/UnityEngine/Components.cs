@@ -93,8 +93,8 @@ namespace UnityEngine
 		public bool Play(string name, PlayMode mode)
 		{
 			var s = this[name];
-			foreach (var o in states.Values) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.startedAt = -1f;
-			s.startedAt = Time.time; s.enabled = true;
+			foreach (var o in states.Values) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.startedAt = -1f; o.weight = 0f; }
+			s.startedAt = Time.time; s.enabled = true; s.weight = 1f;
 			return true;
 		}
 		public void CrossFade(string name) { Play(name); }
