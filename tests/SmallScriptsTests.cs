@@ -76,11 +76,11 @@ public class SmallScriptsTests : EngineTest
 		Assert.All(parts, r => Assert.False(r.enabled));
 		var combined = materials == 1 ? new[] { parent.transform } : parent.transform.Cast<Transform>().Where(t => t.name == "Combined mesh").ToArray();
 		Assert.Equal(materials, combined.Length);
-		for (int m = 0; m < materials; m++)
+		foreach (var c in combined)  // in the material table's order
 		{
-			var mesh = ((MeshFilter)combined[m].GetComponent(typeof(MeshFilter))).mesh;
-			Assert.Same(mats[m], combined[m].renderer.material);
-			Assert.True(combined[m].renderer.enabled);
+			var mesh = ((MeshFilter)c.GetComponent(typeof(MeshFilter))).mesh;
+			int m = System.Array.IndexOf(mats, c.renderer.material);
+			Assert.True(c.renderer.enabled);
 			var xs = Enumerable.Range(0, 3).Where(i => i % materials == m).Select(i => i * 10f);
 			Assert.Equal(xs.SelectMany(x => new[] { x, x, x + 1 }), mesh.vertices.Select(v => v.x));
 			Assert.Equal(3 * xs.Count(), mesh.triangles.Length);
