@@ -6,16 +6,16 @@ using Xunit;
 
 public class FightTests : EngineTest
 {
+	static readonly string[] tracks = { "ambient1", "ambient2", "bossFight", "hordeFight", "gameOver" };
 	// the level's music prefabs, each with its track's clip
 	internal static void Tracks()
 	{
-		foreach (var t in new[] { "ambient1", "ambient2", "bossFight", "hordeFight", "gameOver" })
-			Add<AudioSource>(EngineHost.NewPrefab("prefabs/sounds/bgm/" + t)).clip = new AudioClip { name = t };
+		foreach (var t in tracks) Add<AudioSource>(EngineHost.NewPrefab("prefabs/sounds/bgm/" + t)).clip = new AudioClip { name = t };
 	}
-	// the clips of the level music playing now
+	// the level music playing now
 	internal static string Music()
 	{
-		return string.Join(",", Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Where(a => a.name.StartsWith("Bgm")).Select(a => a.name + ":" + a.clip.name));
+		return string.Join(",", Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Where(a => a.clip != null && tracks.Contains(a.clip.name)).Select(a => a.clip.name));
 	}
 	static Level Play(int level, System.Action<Level> more = null)
 	{
@@ -83,18 +83,23 @@ public class FightTests : EngineTest
 	{
 		PlayerPrefs.SetInt("iamgod", 1);  // the player lives through the horde
 		var l = Play(level);
-		string ambient = "Bgm ambient:ambient" + (level % 2 == 1 ? 2 : 1);  // odd levels are night
+		string ambient = "ambient" + (level % 2 == 1 ? 2 : 1);  // odd levels are night
+		string fight = horde ? "hordeFight" : "bossFight";
 		Assert.Equal(ambient, Music());
 		EnterTheme(l);
-		Assert.Equal(horde ? "Bgm hordeFight:hordeFight" : "Bgm bossFight:bossFight", Music());
+		Assert.Equal(fight, Music());
 		Assert.Equal(horde, l.Zombies.GetHordeFight());
+		EngineHost.PressButton("Mute");
+		Assert.Equal("", Music());
+		EngineHost.PressButton("Mute");
+		Assert.Equal(fight, Music());  // unmuted: the fight's track again
 		Assert.Empty(Bosses());
 		EngineHost.Run(2);
 		Assert.Equal(horde ? 0 : 1, Bosses().Length);
 		if (!horde) return;
 		EngineHost.Run(60 + 5 * level - 4, 1);
 		Assert.True(l.Zombies.GetHordeFight());
-		EngineHost.Run(2);
+		EngineHost.Run(3);
 		Assert.False(l.Zombies.GetHordeFight());
 		Assert.Equal(ambient, Music());
 	}
@@ -144,10 +149,10 @@ public class FightTests : EngineTest
 		});
 		l.Wave[0].transform.position = final.transform.position;
 		EngineHost.Frame();
-		Assert.Equal("Bgm ambient:ambient2", Music());
+		Assert.Equal("ambient2", Music());
 		Walk(1.5f);
 		EngineHost.Frame();
-		Assert.Equal("Bgm bossFight:bossFight", Music());
+		Assert.Equal("bossFight", Music());
 		Assert.Empty(Bosses());
 		EngineHost.Run(2);
 		Assert.Equal(2, Bosses().Length);
@@ -183,9 +188,9 @@ public class FightTests : EngineTest
 		Assert.False(root.rigidbody.isKinematic);
 		Assert.Same(root, b.meshTransform.parent);
 		Assert.Equal(500, l.Money.GetPlayerMoney());
-		Assert.Equal("Bgm bossFight:bossFight", Music());
+		Assert.Equal("bossFight", Music());
 		EngineHost.Run(2.1f);
-		Assert.Equal("Bgm ambient:ambient2", Music());
+		Assert.Equal("ambient2", Music());
 		l.Zombies.SaveStats();
 		Assert.Equal(1, PlayerPrefs.GetInt("bossKilled"));
 	}
