@@ -68,7 +68,7 @@ public class SmallScriptsTests : EngineTest
 				var g = Child("part" + i, parent.transform, new Vector3(i * 10, 0, 0));
 				Add<MeshFilter>(g).sharedMesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.up, Vector3.right }, triangles = new[] { 0, 1, 2 } };
 				parts[i] = Add<MeshRenderer>(g);
-				parts[i].sharedMaterial = mats[i % materials];
+				parts[i].material = mats[i % materials];
 			}
 			Add<CombineChildren>(parent);
 		});

@@ -13,25 +13,20 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f, maxDistance = 500f, minDistance = 1f;
-		public bool loop, playOnAwake = true, mute;
+		public float volume = 1f, pitch = 1f, maxDistance = 500f;
+		public bool loop;
 		float startedAt = -1f;
 		public bool isPlaying
 		{
 			get { return startedAt >= 0 && clip != null && (loop || Time.time - startedAt < clip.length); }
 		}
 		public void Play() { startedAt = Time.time; }
-		public void Play(ulong delay) { Play(); }
 		public void Stop() { startedAt = -1f; }
-		public void Pause() { startedAt = -1f; }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum QueueMode { CompleteOthers, PlayNow }
 	public enum PlayMode { StopSameLayer, StopAll }
-	public enum AnimationBlendMode { Blend, Additive }
 
 	public class AnimationClip : Object
 	{
@@ -48,10 +43,8 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public string name;
 		public int layer;
-		public float speed = 1f, weight, time, normalizedTime;
-		public bool enabled;
+		public float speed = 1f, weight;
 		public WrapMode wrapMode;
-		public AnimationBlendMode blendMode;
 		public float length { get { return clip == null ? 0 : clip.length; } }
 		public void AddMixingTransform(Transform mix) { }
 		public void AddMixingTransform(Transform mix, bool recursive) { }
@@ -67,12 +60,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class Animation : Behaviour, System.Collections.IEnumerable
+	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public WrapMode wrapMode;
-		public AnimationClip clip;
-		public bool playAutomatically = true, animatePhysics;
 
 		// a state is made on first use, with a blank clip (the art is not here)
 		public AnimationState this[string name]
@@ -84,17 +75,15 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public System.Collections.IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
 		public void AddClip(AnimationClip clip, string newName) { var s = this[newName]; s.clip = clip ?? s.clip; }
 		public bool isPlaying { get { return states.Values.Any(s => s.Playing); } }
 		public bool IsPlaying(string name) { return states.TryGetValue(name, out var s) && s.Playing; }
-		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
 		public bool Play(string name, PlayMode mode)
 		{
 			var s = this[name];
 			foreach (var o in states.Values) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.startedAt = -1f; o.weight = 0f; }
-			s.startedAt = Time.time; s.enabled = true; s.weight = 1f;
+			s.startedAt = Time.time; s.weight = 1f;
 			return true;
 		}
 		public void CrossFade(string name) { Play(name); }
@@ -105,21 +94,19 @@ namespace UnityEngine
 			Play(name, mode);
 			return this[name];
 		}
-		public void Blend(string name, float targetWeight = 1f, float fadeLength = 0.3f) { this[name].weight = targetWeight; }
 		public void Stop() { foreach (var s in states.Values) s.startedAt = -1f; }
 		public void Stop(string name) { if (states.TryGetValue(name, out var s)) s.startedAt = -1f; }
 		public void Rewind() { foreach (var s in states.Values) if (s.startedAt >= 0) s.startedAt = Time.time; }
 		public void Rewind(string name) { if (states.TryGetValue(name, out var s) && s.startedAt >= 0) s.startedAt = Time.time; }
-		public void Sample() { }
 	}
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic, detectCollisions = true, useGravity = true, freezeRotation;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public Vector3 velocity, angularVelocity;
+		public bool isKinematic, detectCollisions = true;
+		public float mass = 1f;
+		public Vector3 velocity;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) velocity += force * (1f / Mathf.Max(mass, 0.0001f)) * Time.deltaTime; }
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
@@ -162,28 +149,21 @@ namespace UnityEngine
 	// Moves its object; the ground is the plane y = 0.
 	public class CharacterController : Collider
 	{
-		public float height = 2f, radius = 0.5f, slopeLimit = 45f, stepOffset = 0.3f;
 		public bool detectCollisions = true;
-		public bool isGrounded { get; private set; }
-		public Vector3 velocity { get; private set; }
-		public CollisionFlags collisionFlags { get; private set; }
 		public CollisionFlags Move(Vector3 motion)
 		{
 			var p = transform.position + motion;
-			collisionFlags = CollisionFlags.None;
-			if (p.y <= 0f && motion.y <= 0f) { p.y = 0f; collisionFlags = CollisionFlags.CollidedBelow; }
-			isGrounded = collisionFlags == CollisionFlags.CollidedBelow;
-			velocity = Time.deltaTime > 0 ? (p - transform.position) * (1f / Time.deltaTime) : Vector3.zero;
+			var flags = CollisionFlags.None;
+			if (p.y <= 0f && motion.y <= 0f) { p.y = 0f; flags = CollisionFlags.CollidedBelow; }
 			transform.position = p;
-			return collisionFlags;
+			return flags;
 		}
-		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime + Vector3.down * 0.1f); return isGrounded; }
 	}
 
 	public class Camera : Behaviour
 	{
 		public Color backgroundColor;
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+		public float fieldOfView = 60f;
 		public static Camera main { get { return Scene.Live().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.camera).FirstOrDefault(c => c != null); } }
 		// A ray from the camera through a screen point, with the camera's field of view.
 		public Ray ScreenPointToRay(Vector3 p)
@@ -195,33 +175,24 @@ namespace UnityEngine
 		}
 	}
 
-	public enum LightType { Spot, Directional, Point }
 	public class Light : Behaviour
 	{
 		public Color color = new Color(1, 1, 1, 1);
-		public float intensity = 1f, spotAngle = 30f, range = 10f;
-		public LightType type = LightType.Point;
+		public float intensity = 1f, spotAngle = 30f;
 	}
 
-	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
-	public class Texture : Object { public int width, height; }
+	public class Texture : Object { }
 	public class Texture2D : Texture { }
 	public class Font : Object { public Material material = new Material(); }
 	public class Material : Object
 	{
 		public Color color = new Color(1, 1, 1, 1);
-		public Texture mainTexture;
-		public Shader shader;
-		public Material() { }
-		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; shader = source.shader; }
 	}
 	public class Renderer : Component
 	{
-		public bool enabled = true, castShadows, receiveShadows;
+		public bool enabled = true;
 		Material[] mats = { new Material() };
 		public Material material { get { return mats[0]; } set { mats[0] = value; } }
-		public Material sharedMaterial { get { return mats[0]; } set { mats[0] = value; } }
-		public Material[] materials { get { return mats; } set { mats = value; } }
 		public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
 	}
 	public class MeshRenderer : Renderer { }
@@ -232,22 +203,10 @@ namespace UnityEngine
 		public Vector3[] vertices = new Vector3[0];
 		public Vector3[] normals = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
-		public Vector2[] uv2 = new Vector2[0];
-		public Color[] colors = new Color[0];
-		readonly List<int[]> subMeshes = new List<int[]> { new int[0] };
-		public int vertexCount { get { return vertices.Length; } }
-		public int subMeshCount
-		{
-			get { return subMeshes.Count; }
-			set { while (subMeshes.Count < value) subMeshes.Add(new int[0]); while (subMeshes.Count > Math.Max(value, 1)) subMeshes.RemoveAt(subMeshes.Count - 1); }
-		}
-		public int[] triangles { get { return subMeshes.SelectMany(s => s).ToArray(); } set { subMeshes.Clear(); subMeshes.Add(value); } }
-		public int[] GetTriangles(int submesh) { return subMeshes[submesh]; }
-		public void SetTriangles(int[] tris, int submesh) { subMeshCount = Math.Max(subMeshCount, submesh + 1); subMeshes[submesh] = tris; }
-		public void Clear() { vertices = normals = new Vector3[0]; uv = uv2 = new Vector2[0]; colors = new Color[0]; subMeshes.Clear(); subMeshes.Add(new int[0]); }
-		public void RecalculateBounds() { }
-		public void RecalculateNormals() { }
-		public void Optimize() { }
+		public int[] triangles = new int[0];
+		// one submesh: all the triangles
+		public int subMeshCount { get { return 1; } }
+		public int[] GetTriangles(int submesh) { return triangles; }
 	}
 	public class MeshFilter : Component
 	{
@@ -259,15 +218,10 @@ namespace UnityEngine
 	{
 		public bool emit = true, enabled = true;
 		public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
-		public Vector3 worldVelocity, localVelocity;
-		public int particleCount;
-		public void Emit() { particleCount++; }
-		public void Emit(int count) { particleCount += count; }
-		public void ClearParticles() { particleCount = 0; }
 	}
 	public class ParticleAnimator : Component
 	{
-		public bool doesAnimateColor = true, autodestruct;
+		public bool doesAnimateColor = true;
 	}
 
 	public class TextAsset : Object
@@ -284,22 +238,18 @@ namespace UnityEngine
 		public Font font = new Font();
 		public Color color = new Color(1, 1, 1, 1);
 		public Vector2 pixelOffset;
-		public int fontSize;
 	}
 	public class GUITexture : GUIElement
 	{
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-		public Texture texture;
 		public Rect pixelInset;
 	}
 
-	public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
 	public static class RenderSettings
 	{
 		public static bool fog;
 		public static Color fogColor, ambientLight;
 		public static float fogDensity;
-		public static FogMode fogMode = FogMode.ExponentialSquared;
 		internal static void Reset()
 		{
 			fog = false; fogColor = new Color(0.5f, 0.5f, 0.5f, 1f); ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f); fogDensity = 0.01f;
