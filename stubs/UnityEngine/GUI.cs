@@ -34,7 +34,6 @@ namespace UnityEngine
 			if (Clicked(position)) focus = position;
 			return focus.HasValue && focus.Value.Equals(position) ? text + Input.inputString : text;
 		}
-		public static string TextField(Rect position, string text) { return TextArea(position, text); }
 		public static void Label(Rect position, string text) { shownLabels.Add((position, text)); }
 		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
 		public static bool Button(Rect position, string text) { return Clicked(position); }

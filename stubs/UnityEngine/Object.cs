@@ -16,7 +16,6 @@ namespace UnityEngine
 		string objName = "";
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -48,7 +47,6 @@ namespace UnityEngine
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane }
 
 	public sealed class GameObject : Object
 	{
@@ -58,7 +56,6 @@ namespace UnityEngine
 		internal bool activeSelf = true;
 		public string tag = "Untagged";
 		public int layer;
-		public bool isStatic;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
@@ -88,8 +85,6 @@ namespace UnityEngine
 			foreach (Transform child in transform.Children()) child.gameObject.SetActiveRecursively(state);
 			if (state) Scene.AwakeTree(this);
 		}
-		public bool CompareTag(string t) { return tag == t; }
-
 		public Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type);
@@ -105,10 +100,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
-		public Component GetComponentInChildren(Type type)
-		{
-			return transform.SelfAndDescendants().Select(t => t.gameObject.GetComponent(type)).FirstOrDefault(c => c != null);
-		}
 		public Component[] GetComponentsInChildren(Type type)
 		{
 			return transform.SelfAndDescendants().SelectMany(t => t.gameObject.GetComponents(type)).ToArray();
@@ -126,10 +117,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
 		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (var t in transform.SelfAndDescendants().ToArray()) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -142,8 +129,6 @@ namespace UnityEngine
 			}
 			return Scene.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return Scene.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Scene.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		// component shortcuts
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -179,14 +164,11 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
 		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(methodName, value, options); }
-		public bool CompareTag(string t) { return go.tag == t; }
 	}
 
 	public class Behaviour : Component
@@ -204,18 +186,9 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Scene.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Scene.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName, object value = null)
-		{
-			return Scene.StartCoroutine(this, (IEnumerator)Scene.FindMethod(GetType(), methodName).Invoke(this, value == null ? null : new[] { value }));
-		}
-		public void StopCoroutine(string methodName) { foreach (var c in coroutines) if (c.method == methodName) c.done = true; }
-		public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; }
 
 		public void Invoke(string methodName, float time) { timers.Add(new Scene.Timer { method = methodName, due = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { timers.Add(new Scene.Timer { method = methodName, due = Time.time + time, repeat = repeatRate }); }
-		public void CancelInvoke() { timers.Clear(); }
-		public void CancelInvoke(string methodName) { timers.RemoveAll(t => t.method == methodName); }
-		public bool IsInvoking(string methodName) { return timers.Any(t => t.method == methodName); }
 
 		// Calls a method of this script by name (any access level); one that returns IEnumerator
 		// is started as a coroutine. False when the script has no such method.
@@ -236,8 +209,4 @@ namespace UnityEngine
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 }

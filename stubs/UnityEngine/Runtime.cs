@@ -28,8 +28,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { EngineHost.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	public static class Application
@@ -106,7 +104,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue) { return store.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return store.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
-		public static void DeleteKey(string key) { store.Remove(key); }
 		public static void DeleteAll() { store.Clear(); }
 	}
 
@@ -114,11 +111,9 @@ namespace UnityEngine
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -138,10 +133,7 @@ namespace UnityEngine
 		public static bool GetButton(string name) { return buttons.Contains(name); }
 		public static bool GetButtonDown(string name) { return buttons.Contains(name) && !prevButtons.Contains(name); }
 		public static bool GetButtonUp(string name) { return !buttons.Contains(name) && prevButtons.Contains(name); }
-		public static bool GetKey(KeyCode k) { return keys.Contains(k); }
-		public static bool GetKeyDown(KeyCode k) { return keys.Contains(k) && !prevKeys.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return !keys.Contains(k) && prevKeys.Contains(k); }
-		public static bool GetMouseButton(int b) { return mouse[b]; }
 		public static bool GetMouseButtonDown(int b) { return mouse[b] && !prevMouse[b]; }
 		public static bool GetMouseButtonUp(int b) { return !mouse[b] && prevMouse[b]; }
 		public static int touchCount { get { return touchList.Count; } }
@@ -220,11 +212,6 @@ namespace UnityEngine
 			var go = new GameObject(name ?? Path.GetFileName(path)) { isAsset = true };
 			Resources.prefabs[path] = go;
 			return go;
-		}
-		public static void RegisterPrefab(string path, Object asset)
-		{
-			if (asset is GameObject g) g.isAsset = true;
-			Resources.prefabs[path] = asset;
 		}
 
 		// input for the coming frames

@@ -18,7 +18,6 @@ namespace UnityEngine
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal MonoBehaviour owner;
-		internal string method;
 		internal bool done;
 		internal Func<bool> waitUntil;
 	}
@@ -107,9 +106,7 @@ namespace UnityEngine
 		// ---- coroutines ----
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine { owner = owner, method = routine.GetType().Name };
-			int lt = c.method.IndexOf('<'), gt = c.method.IndexOf('>');
-			if (lt >= 0 && gt > lt) c.method = c.method.Substring(lt + 1, gt - lt - 1);
+			var c = new Coroutine { owner = owner };
 			c.stack.Push(routine);
 			owner.coroutines.Add(c);
 			Step(c);

@@ -27,7 +27,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount { get { return children.Count(c => !c.destroyed); } }
 		public Transform GetChild(int i) { return Children().ElementAt(i); }
 		internal IEnumerable<Transform> Children() { return children.Where(c => !c.destroyed).ToList(); }
 		internal IEnumerable<Transform> SelfAndDescendants()
@@ -47,8 +46,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
-		public void DetachChildren() { foreach (var c in Children()) c.parent = null; }
 
 		public Matrix4x4 localToWorldMatrix
 		{
@@ -58,11 +55,11 @@ namespace UnityEngine
 				return parentT == null ? m : parentT.localToWorldMatrix * m;
 			}
 		}
-		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 		public Vector3 lossyScale
 		{
 			get { var s = localScale; for (var t = parentT; t != null; t = t.parentT) s = Vector3.Scale(s, t.localScale); return s; }
 		}
+		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
 		public Vector3 position
 		{
@@ -93,7 +90,6 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
 		public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(t) : t; }
