@@ -296,9 +296,7 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
-		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public static bool operator ==(Color x, Color y)
@@ -325,14 +323,9 @@ namespace UnityEngine
 
 		public Rect(float left, float top, float width, float height) { x = left; y = top; this.width = width; this.height = height; }
 
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
-
 		public bool Contains(Vector2 point)
 		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 		}
 
 		public override string ToString()
@@ -350,7 +343,6 @@ namespace UnityEngine
 
 		public Vector3 origin { get { return o; } set { o = value; } }
 		public Vector3 direction { get { return d; } set { d = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return o + d * distance; }
 
 		public override string ToString() { return "Origin: " + o + ", Dir: " + d; }
 	}
@@ -365,7 +357,6 @@ namespace UnityEngine
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
@@ -402,7 +393,7 @@ namespace UnityEngine
 			return a + delta * Clamp01(t);
 		}
 
-		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
+		static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 	}
 
 	public sealed class Random
@@ -529,17 +520,12 @@ namespace UnityEngine
 
 		public Vector3 MultiplyPoint(Vector3 v)
 		{
-			Vector3 p = MultiplyPoint3x4(v);
-			float w = m30 * v.x + m31 * v.y + m32 * v.z + m33;
-			return w != 0 && w != 1 ? p / w : p;
-		}
-
-		public Vector3 MultiplyPoint3x4(Vector3 v)
-		{
-			return new Vector3(
+			var p = new Vector3(
 				m00 * v.x + m01 * v.y + m02 * v.z + m03,
 				m10 * v.x + m11 * v.y + m12 * v.z + m13,
 				m20 * v.x + m21 * v.y + m22 * v.z + m23);
+			float w = m30 * v.x + m31 * v.y + m32 * v.z + m33;
+			return w != 0 && w != 1 ? p / w : p;
 		}
 
 		public Vector3 MultiplyVector(Vector3 v)
@@ -551,48 +537,14 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Keyframe
-	{
-		public float time;
-		public float value;
-		public float inTangent;
-		public float outTangent;
-
-		public Keyframe(float time, float value) : this(time, value, 0, 0) { }
-		public Keyframe(float time, float value, float inTangent, float outTangent)
-		{
-			this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
-		}
-	}
-
+	// A curve as the game makes it: a straight line from one key to the other (fields only).
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
-
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
+		public float timeStart, valueStart, timeEnd, valueEnd;
 
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
 		{
-			float slope = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0;
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, slope), new Keyframe(timeEnd, valueEnd, slope, 0));
-		}
-
-		// Hermite between keys; outside the keys the end values are held.
-		public float Evaluate(float time)
-		{
-			if (keys.Length == 0) return 0;
-			if (time <= keys[0].time) return keys[0].value;
-			for (int i = 1; i < keys.Length; i++)
-			{
-				Keyframe k0 = keys[i - 1], k1 = keys[i];
-				if (time > k1.time) continue;
-				float dt = k1.time - k0.time;
-				if (dt <= 0) return k1.value;
-				float s = (time - k0.time) / dt, s2 = s * s, s3 = s2 * s;
-				return (2 * s3 - 3 * s2 + 1) * k0.value + (s3 - 2 * s2 + s) * dt * k0.outTangent
-					+ (-2 * s3 + 3 * s2) * k1.value + (s3 - s2) * dt * k1.inTangent;
-			}
-			return keys[keys.Length - 1].value;
+			return new AnimationCurve { timeStart = timeStart, valueStart = valueStart, timeEnd = timeEnd, valueEnd = valueEnd };
 		}
 	}
 }
