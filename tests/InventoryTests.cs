@@ -97,6 +97,20 @@ public class InventoryTests : EngineTest
 	}
 
 	[Fact]
+	public void EquippingTheChainsawStartsItsHumAtOnce()
+	{
+		Level.NewGame();
+		PlayerPrefs.SetInt("iwhantweapons", 1);
+		Open();
+		var hum = m.L.Player.audioCachedChainSaw;
+		hum.clip = new AudioClip();
+		Browse(Inv.bNext, 2);
+		Tap(Inv.bEquip);
+		Assert.Equal("Chainsaw equiped.", Said);
+		Assert.True(hum.isPlaying && hum.loop);
+	}
+
+	[Fact]
 	public void NewGameDefaultsPickupsAndUsesAreSavedAtTheLevelEnd()
 	{
 		Level.NewGame();

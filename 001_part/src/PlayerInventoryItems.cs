@@ -158,6 +158,7 @@ public class PlayerInventoryItems : MonoBehaviour
 		}
 		// The chainsaw check runs even when equipping was refused.
 		mPlayer = (player)GameObject.Find("player").GetComponent(typeof(player));
+		mPlayer.SetPlayerMWeapon(mWeaponManager.CheckMountedWeapon());
 		mPlayer.CheckForChainsawToSFX();
 		UpdateDisplayItem();
 	}
