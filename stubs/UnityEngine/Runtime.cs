@@ -139,7 +139,6 @@ namespace UnityEngine
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch GetTouch(int i) { return touchList[i]; }
 
-		internal static void BeginFrame() { }
 		internal static void EndFrame()
 		{
 			prevButtons.Clear(); prevButtons.UnionWith(buttons);

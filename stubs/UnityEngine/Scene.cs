@@ -161,14 +161,10 @@ namespace UnityEngine
 		internal static void Frame(float dt)
 		{
 			Time.Advance(dt);
-			Input.BeginFrame();
 			FlushAwake();
-			List<MonoBehaviour> scripts;
-			do
-			{
-				scripts = Scripts().Where(m => !m.started).ToList();
-				foreach (var mb in scripts) if (Runs(mb) && !mb.started) { mb.started = true; Call(mb, "Start"); }
-			} while (scripts.Count > 0 && Scripts().Any(m => !m.started));
+			List<MonoBehaviour> fresh;
+			while ((fresh = Scripts().Where(m => !m.started).ToList()).Count > 0)
+				foreach (var mb in fresh) if (Runs(mb) && !mb.started) { mb.started = true; Call(mb, "Start"); }
 			foreach (var mb in Scripts()) if (Runs(mb) && mb.started) Call(mb, "Update");
 			Physics.CheckTriggers();
 			RunCoroutines();
