@@ -170,6 +170,16 @@ public class SettingsTests : EngineTest
 		Assert.EndsWith("All cheats Off!\nYou are now a mortal!", c.cheatText.text);
 	}
 
+	[Fact]
+	public void CheatOnStaysSetUntilTheLastCheatGoesOff()
+	{
+		Cheats();
+		Enter("iamfast"); Enter("iamgod"); Enter("iamgod");
+		Assert.True(CheatManager.IsCheatOn());
+		Enter("iamfast");
+		Assert.False(CheatManager.IsCheatOn());
+	}
+
 	[Theory]
 	[InlineData(false, "accept")]
 	[InlineData(true, "invalid")]
@@ -210,6 +220,20 @@ public class SettingsTests : EngineTest
 		EngineHost.PressButton("Mute");
 		Assert.NotNull(GameObject.Find("shop"));
 		Assert.Equal(0, PlayerPrefs.GetInt("muteMusic"));
+	}
+
+	[Fact]
+	public void ALevelStartedMutedPlaysItsAmbientOnUnmute()
+	{
+		MainMenuTests.Music("prefabs/sounds/bgm/ambient1");
+		PlayerPrefs.SetInt("Level Index", 8); PlayerPrefs.SetInt("muteMusic", 1);
+		EngineHost.BuildScene(() => { Add<themeManager>("themeManager"); });
+		EngineHost.Frame();
+		Assert.Null(GameObject.Find("Bgm ambient"));
+		EngineHost.PressButton("Mute");
+		Assert.NotNull(GameObject.Find("Bgm ambient"));
+		EngineHost.PressButton("Mute");
+		Assert.Null(GameObject.Find("Bgm ambient"));
 	}
 
 	[Theory]

@@ -138,15 +138,15 @@ public class SmallScriptsTests : EngineTest
 	}
 
 	[Fact]
-	public void OnlyDisplayOnMobileLogsEachRendererAndText()
+	public void OnlyDisplayOnMobileHidesEachRendererAndText()
 	{
 		var g = new GameObject("hud");
 		var r = Add<MeshRenderer>(Child("pad", g.transform, Vector3.zero));
-		Add<GUIText>(Child("label", g.transform, Vector3.zero));
+		var t = Add<GUIText>(Child("label", g.transform, Vector3.zero));
 		EngineHost.BuildScene(() => Add<OnlyDisplayOnMobile>(g));
 		EngineHost.Frame();
 		Assert.Equal(new[] { "ENABLED:False", "   Disabled", "   Disabled" }, EngineHost.Log);
-		Assert.True(r.enabled);
+		Assert.False(r.enabled || t.enabled);
 	}
 
 	// the pad hides its quad; the 180 button shows its press through the tint alpha; the stick's

@@ -44,4 +44,20 @@ public class ZombieTests : EngineTest
 		Assert.True(z.gameObject.active);
 		Assert.Contains(z.GetZombieEnergy(), new[] { 32, 62, 102 }); // a new class, full energy
 	}
+
+	[Fact]
+	public void AZombieRespawnedWhileDyingStaysAliveAndIsKilledAgain()
+	{
+		Level.NewGame();
+		var l = Level.Start();
+		var z = l.Wave[0];
+		EngineHost.PressButton("Use"); // aim
+		while (z.gameObject.active) { l.Place(z, 8); Level.Click(); }
+		z.transform.position = l.Ahead(-300); // far behind: respawned ahead at once
+		EngineHost.Run(1);
+		Assert.True(z.gameObject.active);
+		for (float end = Time.time + 8; Time.time < end; EngineHost.Frame()) l.Place(z, 60); // held near, past the death's timers
+		for (int i = 0; i < 40 && z.gameObject.active; i++) { l.Place(z, 8); Level.Click(); }
+		Assert.False(z.gameObject.active); // shot dead again
+	}
 }

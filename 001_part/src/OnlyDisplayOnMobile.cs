@@ -14,18 +14,20 @@ public class OnlyDisplayOnMobile : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Only logs each matching child; the use flag does not change any component here.
+	/// Enables or disables each matching child by the use flag, and logs it.
 	/// </summary>
 	public void SetRenderersEnabled( bool use )
 	{
 		Debug.Log("ENABLED:" + use);
 		foreach (Renderer temp in this.gameObject.GetComponentsInChildren(typeof(Renderer)))
 		{			
+			temp.enabled = use;
 			Debug.Log("   Disabled");
 		}
 		
 		foreach (GUIText temp in this.gameObject.GetComponentsInChildren(typeof(GUIText)))
 		{			
+			temp.enabled = use;
 			Debug.Log("   Disabled");
 		}
 		

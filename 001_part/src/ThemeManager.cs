@@ -19,7 +19,8 @@ public class themeManager : MonoBehaviour
 	private bool alreadyEntered;
 
 	private int randomVal;
-	private string lastAmbientName;
+	// A level started muted plays its ambient track on unmute.
+	private string lastAmbientName = "Bgm ambient";
 
 	public themeManager() {
 		isDay = true;

@@ -78,8 +78,7 @@ public class CheatManager : UnityEngine.MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each known code flips its own flag. The "Is Cheat On" flag follows the latest toggle only.
-	/// Turning one cheat off clears it even if others stay on.
+	/// Each known code flips its own flag. The "Is Cheat On" flag stays set while any cheat is on.
 	/// </summary>
 	public virtual new void ToggleCheat (string cheat) {
 		cheatTextBak = cheat;
@@ -210,6 +209,15 @@ public class CheatManager : UnityEngine.MonoBehaviour {
 			cheatText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(cheatText.text, "Invalid cheat code!");
 			audioSource.clip = invalid;
 		}
+		// Turning one cheat off keeps "Is Cheat On" set while another cheat is still on.
+		if (UnityEngine.PlayerPrefs.GetInt("iamfast") == 1 ||
+			UnityEngine.PlayerPrefs.GetInt("iamgod") == 1 ||
+			UnityEngine.PlayerPrefs.GetInt("iwhanttokill") == 1 ||
+			UnityEngine.PlayerPrefs.GetInt("idontreload") == 1 ||
+			UnityEngine.PlayerPrefs.GetInt("iwhantmoney") == 1 ||
+			UnityEngine.PlayerPrefs.GetInt("iwhantweapons") == 1 ||
+			UnityEngine.PlayerPrefs.GetInt("iwhantitems") == 1 ||
+			UnityEngine.PlayerPrefs.GetInt("iaminvisible") == 1) SetCheatOn(true);
 		// A sound already playing is not restarted. The clip is still swapped, so the next play
 		// uses it.
 		if (!audioSource.isPlaying) audioSource.Play();

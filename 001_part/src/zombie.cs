@@ -695,6 +695,9 @@ public class zombie : MonoBehaviour {
 	}
 	
 	public void ReinitializeZombie () {
+		// A zombie respawned while still dying must not be reached by the death's timers.
+		CancelInvoke("ChangeZombieLayer");
+		CancelInvoke("StopZombieAnims");
 		jy.active = true;
 		
 		Vector3 tempPos;

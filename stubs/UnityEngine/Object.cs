@@ -189,6 +189,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { timers.Add(new Scene.Timer { method = methodName, due = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { timers.Add(new Scene.Timer { method = methodName, due = Time.time + time, repeat = repeatRate }); }
+		public void CancelInvoke(string methodName) { timers.RemoveAll(t => t.method == methodName); }
 
 		// Calls a method of this script by name (any access level); one that returns IEnumerator
 		// is started as a coroutine. False when the script has no such method.
