@@ -45,7 +45,8 @@ public class FightTests : EngineTest
 		Assert.Equal(1, l.Zombies.GetZombieRespawnDir());  // StreetA straight ahead (barrage 1)
 	}
 
-	// the direction each street's trigger sets, by the barrage the level's seed gives
+	// the direction each street's trigger sets, by the barrage the level's seed gives, at both
+	// ends of the street, however the street is turned
 	[Theory]
 	[InlineData(12, 1, new[] { 1, 1, 3 })]
 	[InlineData(2, 2, new[] { 1, 2, 3 })]
@@ -56,16 +57,17 @@ public class FightTests : EngineTest
 		Assert.Equal(barrage, l.Builder.GetRandomStreetBarrage());
 		var streets = new[] { "Street", "StreetA", "StreetB" };
 		for (int s = 0; s < 3; s++)
-		{
-			l.Player.transform.position = new Vector3(-500, 0, -500);
-			EngineHost.Frame();
-			Assert.Equal(0, l.Zombies.GetZombieRespawnDir());
-			var t = GameObject.Find(streets[s]).transform.Find("zombieStreetTriggers");
-			var p = t.TransformPoint(((Collider)t.GetComponent(typeof(Collider))).center);
-			l.Player.transform.position = new Vector3(p.x, 0, p.z);
-			EngineHost.Frame();
-			Assert.Equal(dirs[s], l.Zombies.GetZombieRespawnDir());
-		}
+			foreach (float along in new[] { -45f, 45f })
+			{
+				l.Player.transform.position = new Vector3(-500, 0, -500);
+				EngineHost.Frame();
+				Assert.Equal(0, l.Zombies.GetZombieRespawnDir());
+				var t = GameObject.Find(streets[s]).transform.Find("zombieStreetTriggers");
+				var p = t.TransformPoint(((Collider)t.GetComponent(typeof(Collider))).center + new Vector3(along, 0, 0));
+				l.Player.transform.position = new Vector3(p.x, 0, p.z);
+				EngineHost.Frame();
+				Assert.Equal(dirs[s], l.Zombies.GetZombieRespawnDir());
+			}
 	}
 
 	// the player walks into the theme trigger placed 20 ahead
@@ -158,8 +160,8 @@ public class FightTests : EngineTest
 		Assert.Equal(2, Bosses().Length);
 	}
 
-	// The boss falls on the player and hits; the player (with the iwhanttokill cheat) turns to it
-	// and shoots; it dies: a boss kill, level x 500 money, the ambient music back, a ragdoll.
+	// The boss comes at the player and hits; the player (with the iwhanttokill cheat) shoots it;
+	// it dies: a boss kill, level x 500 money, the ambient music back, a ragdoll.
 	[Fact]
 	public void TheBossChasesAndHitsThePlayerAndDiesWhenShot()
 	{
@@ -168,6 +170,7 @@ public class FightTests : EngineTest
 		EnterTheme(l);
 		EngineHost.Run(2);
 		var b = Bosses().Single();
+		l.Place(b, 30); // in front, wherever it fell
 		var root = b.transform.Find("Bip01");
 		var p = l.Player;
 		float far = Vector3.Distance(b.transform.position, p.transform.position);
@@ -177,8 +180,7 @@ public class FightTests : EngineTest
 		GUIQuadTouch.Tap(l.Aim.gameObject);
 		for (int i = 0; i < 300 && b.gameObject.active; i++)
 		{
-			var at = b.transform.position;
-			p.transform.LookAt(new Vector3(at.x, 0, at.z));
+			if (i % 6 == 0) l.Place(b, 10); // out of the crowd at the player, in his line of fire
 			EngineHost.SetMouseButton(0, i % 6 == 0);
 			EngineHost.Frame();
 		}

@@ -48,7 +48,7 @@ public class LevelTests : EngineTest
 		Level.Walk(1);
 		EngineHost.PressButton("Use");
 		var z = l.Wave[0];
-		int reward = 15000 + 15 + z.GetZombieEnergy() - 2;
+		int energy = z.GetZombieEnergy(), reward = 15000 + 15 + energy - 2;
 		while (z.gameObject.active) { l.Place(z, 8); Level.Click(); }
 		Object.Instantiate(Resources.Load("prefabs/itemsPickup/triggerBandageP"), l.Ahead(4), Quaternion.identity);
 		Level.Walk(0.3f);
@@ -56,7 +56,8 @@ public class LevelTests : EngineTest
 		p.transform.position = l.Exit.transform.position - p.transform.forward * 15;
 		Level.Walk(1);
 		Assert.Equal(13, LevelLoaded());
-		Assert.Equal(new[] { 2, 2, 1, reward, 1, 7, 3, 120 }, new[] { "Level Index", "maxLevelReached", "zombieKilled", "playerMoney",
+		// the clip lost one round for each handgun shot of 20 the kill took
+		Assert.Equal(new[] { 2, 2, 1, reward, 1, 8 - energy / 20, 3, 120 }, new[] { "Level Index", "maxLevelReached", "zombieKilled", "playerMoney",
 			"mountedWeapon", "playerWeaponsClipIndex0", "itemsQt0", "playerEnergy" }.Select(k => PlayerPrefs.GetInt(k)));
 	}
 

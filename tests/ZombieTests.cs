@@ -23,6 +23,15 @@ public class ZombieTests : EngineTest
 	}
 
 	[Fact]
+	public void AWaveMixesTheZombieTypes()
+	{
+		Level.NewGame();
+		Level.Prefs("Level Index", 40);
+		var l = Level.Start();
+		Assert.True(l.Wave.Select(z => z.name).Distinct().Count() > 1);
+	}
+
+	[Fact]
 	public void AZombieSpotsChasesAndHitsThePlayerThenPaysWhenKilledAndComesBack()
 	{
 		Level.NewGame();
@@ -49,6 +58,7 @@ public class ZombieTests : EngineTest
 	public void AZombieRespawnedWhileDyingStaysAliveAndIsKilledAgain()
 	{
 		Level.NewGame();
+		Level.Prefs("iwhanttokill", 1); // one shot kills whatever steps in the line of fire
 		var l = Level.Start();
 		var z = l.Wave[0];
 		EngineHost.PressButton("Use"); // aim

@@ -125,8 +125,17 @@ namespace UnityEngine
 		// half the extent on each axis, before the object's scale
 		public Vector3 extents = new Vector3(0.5f, 0.5f, 0.5f);
 		public Rigidbody attachedRigidbody { get { return go.rigidbody; } }
-		internal Vector3 Min { get { var c = transform.TransformPoint(center); return c - Vector3.Scale(extents, Abs(transform.lossyScale)); } }
-		internal Vector3 Max { get { var c = transform.TransformPoint(center); return c + Vector3.Scale(extents, Abs(transform.lossyScale)); } }
+		internal Vector3 Min { get { return transform.TransformPoint(center) - Half; } }
+		internal Vector3 Max { get { return transform.TransformPoint(center) + Half; } }
+		// half the world-axis bounds of the box as turned
+		Vector3 Half
+		{
+			get
+			{
+				var e = Vector3.Scale(extents, Abs(transform.lossyScale)); var r = transform.rotation;
+				return Abs(r * new Vector3(e.x, 0, 0)) + Abs(r * new Vector3(0, e.y, 0)) + Abs(r * new Vector3(0, 0, e.z));
+			}
+		}
 		static Vector3 Abs(Vector3 v) { return new Vector3(Mathf.Abs(v.x), Mathf.Abs(v.y), Mathf.Abs(v.z)); }
 	}
 	public class BoxCollider : Collider

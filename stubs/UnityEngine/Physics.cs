@@ -33,7 +33,8 @@ namespace UnityEngine
 			hitInfo = new RaycastHit();
 			var d = direction.normalized;
 			float best = distance;
-			foreach (var c in Colliders().Where(c => !c.isTrigger))
+			// as in Unity, a ray without a layer mask passes through layer 2 (Ignore Raycast)
+			foreach (var c in Colliders().Where(c => !c.isTrigger && c.gameObject.layer != 2))
 			{
 				if (!Enter(origin, d, c.Min, c.Max, out float t, out Vector3 n) || t > best) continue;
 				best = t;

@@ -13,16 +13,17 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup { get; private set; }
+		// the real clock since the start (or the host's Reset), which moves within a frame
+		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 		public static int frameCount { get; private set; }
 		internal static void Advance(float dt)
 		{
 			frameCount++;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += dt;
 		}
-		internal static void Reset() { deltaTime = time = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { deltaTime = time = 0; timeScale = 1; frameCount = 0; clock.Restart(); }
 	}
 
 	public static class Debug
