@@ -15,7 +15,7 @@ public class InventoryTests : EngineTest
 	{
 		m = PauseMenu.Start();
 		Tap(m.MenuButton);
-		m.ShowInventory();
+		Tap(m.InventoryButton);
 	}
 	// the slot on show: the one item placed in view (y -70), the rest parked at 1001
 	int Shown()
@@ -26,6 +26,20 @@ public class InventoryTests : EngineTest
 	int[] Browse(Component button, int steps)
 	{
 		return Enumerable.Range(0, steps).Select(_ => { Tap(button); return Shown(); }).ToArray();
+	}
+
+	[Fact]
+	public void TheMenusInventoryButtonShowsTheViewAndResumeHidesIt()
+	{
+		Level.NewGame();
+		Open();
+		var buttons = new Component[] { Inv.bBack, Inv.bNext, Inv.bUse, Inv.bEquip };
+		Assert.True(Inv.gameObject.active && m.InventoryBack.active);
+		Assert.All(buttons, b => Assert.True(b.gameObject.active && !((GUIQuadObj)b.GetComponent(typeof(GUIQuadObj))).Flip));
+		Tap(Inv.bNext);
+		Assert.Equal(12, Shown());
+		Tap(m.Resume);
+		Assert.False(Inv.gameObject.active || m.InventoryBack.active);
 	}
 
 	[Theory]

@@ -2,8 +2,8 @@
 // holds beside the level (Level.Build), made in its build and wired as the scene wires them. The
 // pause manager, the render-settings greying and the stats updater sit on the zombie manager's
 // object, since PauseTheGame reaches them and the zombies through SendMessage on its own object.
-// The menu and its buttons start hidden; the pause button and the aim/fire/reload buttons are the
-// HUD.
+// The menu and its buttons (resume, exit, inventory) start hidden; the pause button and the
+// aim/fire/reload buttons are the HUD.
 using UnityEngine;
 
 public class PauseMenu
@@ -17,6 +17,7 @@ public class PauseMenu
 	public ButtonCharacterExitToMainMenuYN Exit;
 	public ButtonCharacterExitToMainMenu Yes;
 	public ButtonCharacterExitToMainMenuNO No;
+	public ButtonCharacterInventory InventoryButton;
 	public GameObject Hud, Menu, MenuButtons, InventoryBack;
 	public Camera MenuCam;
 	public Transform BioSwitch;
@@ -69,6 +70,8 @@ public class PauseMenu
 		var yesGui = (GUIQuadObj)Yes.GetComponent(typeof(GUIQuadObj)); var noGui = (GUIQuadObj)No.GetComponent(typeof(GUIQuadObj));
 		Exit.yesButton = No.yesButton = Pause.yesButton = Yes.gameObject; Exit.noButton = No.noButton = Pause.noButton = No.gameObject;
 		Exit.yesButtonGui = No.yesButtonGui = Pause.yesButtonGui = yesGui; Exit.noButtonGui = No.noButtonGui = Pause.noButtonGui = noGui;
+		InventoryButton = Quad<ButtonCharacterInventory>("bInventory", MenuButtons, true);
+		InventoryButton.myPauseManager = Pause;
 		InventoryBack = new GameObject("inGamePlayerInventoryBack");
 
 		Pause.myAmmoText = l.AmmoText.gameObject;
@@ -84,19 +87,6 @@ public class PauseMenu
 		Pause.reloadButton = l.Reload;
 		l.Inventory.myBulletTimeManager = BulletTime;
 		l.Inventory.mPCharacterTexts = Stats;
-	}
-
-	// What the scene's inventory entry in the menu does (no code opens it): the view, its backdrop
-	// and its four buttons shown.
-	public void ShowInventory()
-	{
-		foreach (var g in new[] { L.Inventory.gameObject, InventoryBack, L.Inventory.bBack.gameObject, L.Inventory.bNext.gameObject, L.Inventory.bUse.gameObject, L.Inventory.bEquip.gameObject })
-		{
-			g.SetActiveRecursively(true);
-			var gui = (GUIQuadObj)g.GetComponent(typeof(GUIQuadObj));
-			if (gui != null) gui.Flip = false;
-		}
-		EngineHost.Frame();
 	}
 
 	static GUIQuadObj Gui(Component c) { return (GUIQuadObj)c.GetComponent(typeof(GUIQuadObj)); }

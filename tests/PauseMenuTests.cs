@@ -107,7 +107,7 @@ public class PauseMenuTests : EngineTest
 		Level.NewGame();
 		var m = PauseMenu.Start();
 		Tap(m.MenuButton);
-		m.ShowInventory();
+		Tap(m.InventoryButton);
 		Tap(m.L.Inventory.bNext);
 		Tap(m.L.Inventory.bUse);
 		Assert.Equal("adrenaline drink used.", m.L.Inventory.inventoryEquipUseErrorText.text);
