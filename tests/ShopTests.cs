@@ -108,6 +108,7 @@ public class ShopTests : EngineTest
 	[Theory]
 	[InlineData(0, 100, "itemsQt0", 2, "slot0 bought.")]
 	[InlineData(0, 99, "itemsQt0", 1, "no enough money to buy the slot0")]
+	[InlineData(12, 100, "itemsQt12", 3, "slot12 bought.")]
 	[InlineData(4, 450, "itemsUk5", 1, "slot5 bought.")]
 	[InlineData(4, 449, "itemsUk5", 0, "no enough money to buy the slot5")]
 	[InlineData(3, 45, "playerWeaponsAmmoCount0", 100, "ammo for slot3 bought.")]

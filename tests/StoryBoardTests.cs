@@ -18,18 +18,18 @@ public class StoryBoardTests : EngineTest
 
 	// the storyboard scene as the shop leaves it: both music objects kept, the text window, the
 	// manager and its Skip button
-	StoryBoardManager Story()
+	StoryBoardManager Story(bool managerFirst = false)
 	{
 		EngineHost.NewPrefab("prefabs/sounds/bgm/bgmStoryBoardTheme").AddComponent<AudioSource>().clip = storyClip;
 		StoryBoardManager m = null;
 		EngineHost.BuildScene(() =>
 		{
 			foreach (var name in new[] { "bgmShop", "bgmMainMenu" }) Object.DontDestroyOnLoad(new GameObject(name));
-			var w = Window(new GameObject("textWindow"));
+			var w = managerFirst ? null : Window(new GameObject("textWindow"));
 			m = Add<StoryBoardManager>("storyBoard");
 			Add<AudioSource>(m.gameObject);
 			m.menuAccept = new AudioClip { length = 0.5f };
-			m.startSkrollinInstance = w;
+			m.startSkrollinInstance = w ?? Window(new GameObject("textWindow"));
 			m.bSkip = Button<ButtonShopBuy>("skip");
 		});
 		EngineHost.Frame();
@@ -55,6 +55,15 @@ public class StoryBoardTests : EngineTest
 		Assert.Null(GameObject.Find("bgmShop"));
 		Assert.Null(GameObject.Find("bgmMainMenu"));
 		Assert.Equal(muted == 0, StoryMusic());
+	}
+
+	// Unity leaves the order of the two Starts unset: the day text wins either way
+	[Fact]
+	public void TheDayTextStaysWhenTheWindowStartsAfterTheManager()
+	{
+		PlayerPrefs.SetInt("Level Index", 5);
+		Story(managerFirst: true);
+		Assert.Equal("Day 5.", Shown());
 	}
 
 	[Fact]

@@ -655,17 +655,7 @@ public class PlayerInventoryItemsShop : MonoBehaviour
 		PlayerPrefs.SetInt("itemsQt9", itemsItemArray[9].quantity);
 		PlayerPrefs.SetInt("itemsQt10", itemsItemArray[10].quantity);
 		PlayerPrefs.SetInt("itemsQt11", itemsItemArray[11].quantity);
-		// Slot 12 keys are normally written by LoadPlayerItemStates already; this branch only
-		// reseeds the defaults if they are missing.
-		if (PlayerPrefs.HasKey("itemsQt12"))
-		{
-			PlayerPrefs.SetInt("itemsQt12", itemsItemArray[12].quantity);
-		}
-		else
-		{
-			PlayerPrefs.SetInt("itemsQt12", 2);
-			itemsItemArray[12].quantity = 2;
-		}
+		PlayerPrefs.SetInt("itemsQt12", itemsItemArray[12].quantity);
 		PlayerPrefs.SetInt("itemsUk0", itemsUnlocked[0]);
 		PlayerPrefs.SetInt("itemsUk1", itemsUnlocked[1]);
 		PlayerPrefs.SetInt("itemsUk2", itemsUnlocked[2]);

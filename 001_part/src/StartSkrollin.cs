@@ -57,7 +57,11 @@ public class StartSkrollin : MonoBehaviour
         scrollMax = startingScrollPoint;
         scrollVector = startingScrollPoint;
         scrollMin = maxScrollSize;
-        windowText = textToDisplay;
+        // A text set through SetWindowText before this Start (by the story manager) is kept.
+        if (windowText == null)
+        {
+            windowText = textToDisplay;
+        }
         windowRect = textWindowRect;
     }
 
