@@ -160,7 +160,7 @@ public class ProfileButtonController : MonoBehaviour
 		{
 			//remove waster letter!
 			if(newNameText.Contains(("\n")))
-				newNameText = newNameText.Substring(0, newNameText.Length - 1);
+				newNameText = newNameText.Replace("\n", "");
 			
 			UpdateProfile(newNameText,"Name");
 		}
@@ -169,7 +169,7 @@ public class ProfileButtonController : MonoBehaviour
 		{
 			//remove waster letter!
 			if(newEmailText.Contains(("\n")))
-				newEmailText = newEmailText.Substring(0, newEmailText.Length - 1);
+				newEmailText = newEmailText.Replace("\n", "");
 			
 			UpdateProfile(newEmailText,"Email");
 		}
@@ -178,7 +178,7 @@ public class ProfileButtonController : MonoBehaviour
 		{
 			//remove waster letter!
 			if(newZipText.Contains(("\n")))
-				newZipText = newZipText.Substring(0, newZipText.Length - 1);
+				newZipText = newZipText.Replace("\n", "");
 			
 			UpdateProfile(newZipText,"Zip");
 		}

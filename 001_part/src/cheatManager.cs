@@ -61,9 +61,8 @@ public class CheatManager : UnityEngine.MonoBehaviour {
 		myCheat = UnityEngine.GUI.TextArea(new UnityEngine.Rect((float)300, (float)260, (float)300, (float)30), myCheat);
 		// Either Return or a newline typed into the area submits; empty input is ignored.
 		if (myCheat != string.Empty) if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Return) || myCheat.Contains("\n")) {
-			// Only the last character is dropped, which assumes the newline is at the end.
-			// Example: "iamgod\n" becomes "iamgod".
-			if (myCheat.Contains("\n")) myCheat = myCheat.Substring(0, checked(myCheat.Length - 1));
+			// The newline is dropped wherever the cursor put it. Example: "iamgod\n" becomes "iamgod".
+			if (myCheat.Contains("\n")) myCheat = myCheat.Replace("\n", string.Empty);
 			UnityEngine.Debug.Log((object)Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("[", myCheat), "]"));
 			ToggleCheat(myCheat);
 			// Cleared after every submission, so the next code starts from an empty box.

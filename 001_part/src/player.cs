@@ -989,7 +989,7 @@ public class player : MonoBehaviour
 		PlayerPrefs.SetInt("playerTopEnergy", playerTopEnergy);
 		PlayerPrefs.SetInt("playerFiringDamage",playerFiringDamage);
 		PlayerPrefs.SetFloat("playerReloadSpeed",playerReloadSpeed);
-		PlayerPrefs.SetInt("playerHealing",(int)playerHealing) ;
+		PlayerPrefs.SetFloat("playerHealing",playerHealing) ;
 	}
 	
 	/// <summary>
@@ -1017,9 +1017,9 @@ public class player : MonoBehaviour
 		}
 		
 		if(PlayerPrefs.HasKey("playerHealing")==true){
-			playerHealing = PlayerPrefs.GetInt("playerHealing");
+			playerHealing = PlayerPrefs.GetFloat("playerHealing");
 		}else{
-			PlayerPrefs.SetInt("playerHealing",(int)playerHealing);
+			PlayerPrefs.SetFloat("playerHealing",playerHealing);
 		}
 		
 		if(PlayerPrefs.HasKey("playerFiringDamage")==true){
@@ -1077,9 +1077,6 @@ public class player : MonoBehaviour
 		// 0 energy, which counts as death on the first hit.
 		mPlayerIndex = PlayerPrefs.GetInt("playerIndex");
 		playerSpeed = PlayerPrefs.GetFloat("playerSpeed");
-		// playerHealing is read as a float here, but SetPlayerCapabilities and
-		// LoadPlayerCapabilities store it as an int under the same key, so its type depends on
-		// which method wrote it last.
 		playerHealing = PlayerPrefs.GetFloat("playerHealing");
 		playerEnergy = PlayerPrefs.GetInt("playerEnergy");       
 		playerTopEnergy = PlayerPrefs.GetInt("playerTopEnergy");

@@ -28,10 +28,9 @@ public class playerManager : MonoBehaviour
     	var setTrue = true;
 		
 		if( PlayerPrefs.HasKey("playerSpeed") == setTrue ) {
-			// Speed is stored as an int, so 0.2 is saved as 0 and read back as 0.
-			playerSpeed = PlayerPrefs.GetInt("playerSpeed");
+			playerSpeed = PlayerPrefs.GetFloat("playerSpeed");
 		}else{
-			PlayerPrefs.SetInt("playerSpeed",(int)playerSpeed);  
+			PlayerPrefs.SetFloat("playerSpeed",playerSpeed);  
 		}
 
 		if( PlayerPrefs.HasKey("playerEnergy") == setTrue ) {
@@ -47,10 +46,9 @@ public class playerManager : MonoBehaviour
 		}
 
 		if( PlayerPrefs.HasKey("playerReloadSpeed") == setTrue ) {
-			// Reload speed goes through an int too, so a stored value keeps only whole numbers.
-			playerReloadSpeed = PlayerPrefs.GetInt("playerReloadSpeed");
+			playerReloadSpeed = PlayerPrefs.GetFloat("playerReloadSpeed");
 		}else{
-			PlayerPrefs.SetInt("playerReloadSpeed",(int)playerReloadSpeed);
+			PlayerPrefs.SetFloat("playerReloadSpeed",playerReloadSpeed);
 		} 
 
     }

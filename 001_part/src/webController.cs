@@ -52,9 +52,8 @@ public class WebController : MonoBehaviour
 		}
 		
 		if(text!=string.Empty){
-			// Position and height scale with screen width against a 320 wide base;
-			// Screen.width/320 is integer division, so at 480 wide the top is 50, not 75.
-			GUI.Label(new Rect(0,50*(Screen.width/320),Screen.width,30*Screen.width/320), text);
+			// Position and height scale with screen width against a 320 wide base.
+			GUI.Label(new Rect(0,50*Screen.width/320,Screen.width,30*Screen.width/320), text);
 		}
 	}
 	
