@@ -99,7 +99,7 @@ public class SmallScriptsTests : EngineTest
 	}
 
 	// AnimationMixingCrossfade: run or idle by the Vertical axis; Fire1 shoots the upper body only
-	// while running
+	// while running; Jump plays the jump
 	[Fact]
 	public void AnimationMixingRunsIdlesAndShootsTheUpperBodyWhileRunning()
 	{
@@ -117,6 +117,8 @@ public class SmallScriptsTests : EngineTest
 		EngineHost.PressButton("Fire1");
 		Assert.True(anim.IsPlaying("idle") && anim.IsPlaying("shoot"));
 		Assert.False(anim.IsPlaying("run"));
+		EngineHost.PressButton("Jump");
+		Assert.True(anim.IsPlaying("jump"));
 	}
 
 	// gravity: forward along its facing by the Vertical axis, a jump that falls back to the ground

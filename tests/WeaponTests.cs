@@ -66,6 +66,20 @@ public class WeaponTests : EngineTest
 		Assert.Equal("Scenery was hit!", EngineHost.Log[1]);
 	}
 
+	// standing still, the rifle's or shotgun's shot clip plays out after the fire press is cleared
+	[Theory]
+	[InlineData(4)]
+	[InlineData(7)]
+	public void AStandingRifleOrShotgunShotIsNotCutByTheHold(int weapon)
+	{
+		var l = Aiming();
+		l.Weapons.ChangeWeapon(weapon);
+		EngineHost.Frame();
+		Level.Click();
+		Assert.True(l.Player.animation.IsPlaying("shotGun2"));
+		Assert.False(l.Player.animation.IsPlaying("hold_s"));
+	}
+
 	[Theory]
 	[InlineData(3, 600, "9/594 : Handgun 9 Cal")]
 	[InlineData(3, 4, "7/0 : Handgun 9 Cal")]

@@ -35,7 +35,7 @@ public class AnimationMixingCrossfade : MonoBehaviour
         }
         if (Input.GetButtonDown("Jump"))
         {
-            animation.CrossFade("run", 0.3f);
+            animation.CrossFade("jump", 0.3f);
         }
         if (Input.GetButtonDown("Fire1"))
         {

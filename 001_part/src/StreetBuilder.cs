@@ -786,9 +786,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         else
                             carPos.z = UnityEngine.Random.Range(0, 10);
                     else if ((streetP.transform.rotation.y != 0) && (streetP.transform.rotation.y != 180))
-                        carPos.x = UnityEngine.Random.Range(0, 10);
+                        carPos.x = checked(0 - UnityEngine.Random.Range(0, 10));
                     else
-                        carPos.z = UnityEngine.Random.Range(0, 10);
+                        carPos.z = checked(0 - UnityEngine.Random.Range(0, 10));
                     carPos.y = 10.11f;
                 }
                 else

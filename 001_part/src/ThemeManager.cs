@@ -191,6 +191,7 @@ public class themeManager : MonoBehaviour
 		if(PlayerPrefs.GetInt("muteMusic")== 0){	//not muted
 			StartAmbient ();				
 		}
+		lastAmbientName = "Bgm ambient";
 	}
 	
 	
@@ -207,6 +208,7 @@ public class themeManager : MonoBehaviour
 			
 			StartAmbient ();
 		}
+		lastAmbientName = "Bgm ambient";
 	}
    
 	public virtual void Main () {}

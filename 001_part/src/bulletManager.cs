@@ -387,6 +387,7 @@ public class bulletManager : MonoBehaviour
 		while (temps < 4)
 		{
 			yield return new WaitForSeconds(0.5f);
+			temps = 0;
 			if (mBClone.minEmission > 0)
 			{
 				mBClone.minEmission = mBClone.minEmission - 1;

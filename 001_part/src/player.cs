@@ -702,7 +702,7 @@ public class player : MonoBehaviour
 							if(playerIsMoving){
 								if(!playerAnimation.IsPlaying("shotGun22")) 
 									playerAnimation.CrossFade("hold_s2");
-							}else if(!playerAnimation.IsPlaying("hold_s"))
+							}else if(!playerAnimation.IsPlaying("shotGun2"))
 								playerAnimation.CrossFade("hold_s");
 						}else if(playerMWeapon==5){
 							if(playerIsMoving)
@@ -718,7 +718,7 @@ public class player : MonoBehaviour
 							if(playerIsMoving){
 								if(!playerAnimation.IsPlaying("shotGun22")) 
 									playerAnimation.CrossFade("hold_s2");
-							}else if(!playerAnimation.IsPlaying("hold_s"))
+							}else if(!playerAnimation.IsPlaying("shotGun2"))
 								playerAnimation.CrossFade("hold_s");
 						}else if(playerMWeapon==8){
 							if(playerIsMoving)

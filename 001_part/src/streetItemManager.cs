@@ -15,6 +15,7 @@ public class StreetItemManager : MonoBehaviour {
 	private weaponManager mWeaponManager;
 	private string itemName=string.Empty;
 	private int randomUnlockedWeapon=1;
+	private int pickupCount=0;
 	private Random random;
 	
     void Awake() {
@@ -77,10 +78,12 @@ public class StreetItemManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// A second pickup within six seconds is hidden by the first coroutine's timer, not its own.
+	/// Only the latest pickup's timer hides the notice, so it stays six seconds after each pickup.
 	/// </summary>
 	public IEnumerator HideTextAtherFewSecs(float waitTime) {
+		int thisPickup=++pickupCount;
 		yield return new WaitForSeconds(waitTime);
-        streetItemText.enabled=false;
+		if(thisPickup==pickupCount)
+			streetItemText.enabled=false;
 	}
 }
