@@ -81,6 +81,19 @@ public class CharacterSelectTests : EngineTest
 	}
 
 	[Fact]
+	public void AnInactiveStartButtonKeepsTheSaveAndLoadsNothing()
+	{
+		PlayerPrefs.SetInt("Level Index", 30);
+		var start = Scene(1, 2, 3, 4);
+		start.SetIsActive(false);
+		GUIQuadTouch.Tap(start.gameObject);
+		EngineHost.Run(1.1f);
+		Assert.Equal(30, PlayerPrefs.GetInt("Level Index"));
+		Assert.False(PlayerPrefs.HasKey("AlreadyPlayed"));
+		Assert.Equal(0, LevelLoaded());
+	}
+
+	[Fact]
 	public void BackLoadsItsSceneAfterItsWait()
 	{
 		ButtonCharacterMenuBack back = null;

@@ -126,6 +126,7 @@ public class MainMenuTests : EngineTest
 		ButtonStartNewGame b = null;
 		EngineHost.BuildScene(() => { b = Btn<ButtonStartNewGame>("startNewGame"); b.sceneToLoad = 9; });
 		EngineHost.Frame();
+		Assert.Equal(new Color(1, 1, 1, 0.75f), b.GetComponent<GUIQuadObj>().Tint);
 		GUIQuadTouch.Tap(b.gameObject);
 		Assert.True(b.audio.isPlaying);
 		EngineHost.Run(0.8f);
@@ -133,6 +134,24 @@ public class MainMenuTests : EngineTest
 		EngineHost.Run(0.3f);
 		Assert.Equal(9, LevelLoaded());
 		Assert.Contains("startNewGame Ended", EngineHost.Log);
+	}
+
+	[Fact]
+	public void StartNewGameIgnoresABlockedTouchAndLoadsOnceForTwoQuickTaps()
+	{
+		var loads = new System.Collections.Generic.List<int>();
+		EngineHost.SetSceneLoader(loads.Add);
+		ButtonStartNewGame b = null;
+		EngineHost.BuildScene(() => { b = Btn<ButtonStartNewGame>("startNewGame"); b.sceneToLoad = 9; b.ItIsAnAdditiveScene = true; });
+		EngineHost.Frame();
+		b.SetAllowPress(false);
+		GUIQuadTouch.Tap(b.gameObject);
+		EngineHost.Run(1.1f);
+		Assert.Empty(loads);
+		b.SetAllowPress(true);
+		GUIQuadTouch.Tap(b.gameObject); GUIQuadTouch.Tap(b.gameObject);
+		EngineHost.Run(1.1f);
+		Assert.Equal(new[] { 9 }, loads);
 	}
 
 	[Fact]
@@ -161,6 +180,7 @@ public class MainMenuTests : EngineTest
 		ButtonContinueMainMenu b = null;
 		EngineHost.BuildScene(() => { b = Btn<ButtonContinueMainMenu>("continue"); b.levelToLoad = 4; b.continueError = Add<GUIText>("continueError"); });
 		EngineHost.Frame();
+		Assert.Equal(new Color(1, 1, 1, levelIndex < 0 ? 0.45f : 0.75f), b.GetComponent<GUIQuadObj>().Tint);
 		GUIQuadTouch.Tap(b.gameObject);
 		EngineHost.Run(1.1f);
 		Assert.Equal(expected, LevelLoaded());
@@ -173,6 +193,7 @@ public class MainMenuTests : EngineTest
 		ButtonCreditsMainMenu b = null;
 		EngineHost.BuildScene(() => { b = Btn<ButtonCreditsMainMenu>("credits"); b.sceneToLoad = 6; });
 		EngineHost.Frame();
+		Assert.Equal(new Color(1, 1, 1, 0.75f), b.GetComponent<GUIQuadObj>().Tint);
 		GUIQuadTouch.Tap(b.gameObject);
 		EngineHost.Run(0.8f);
 		Assert.Equal(0, LevelLoaded());

@@ -102,6 +102,20 @@ public class PauseMenuTests : EngineTest
 	}
 
 	[Fact]
+	public void ABlockedExitYesStaysInTheLevel()
+	{
+		Level.NewGame();
+		var m = PauseMenu.Start();
+		Tap(m.MenuButton);
+		Tap(m.Exit);
+		m.Yes.SetAllowPress(false);
+		Tap(m.Yes);
+		EngineHost.Run(1.1f);
+		Assert.Equal(0, LevelLoaded());
+		Assert.NotNull(GameObject.Find("player"));
+	}
+
+	[Fact]
 	public void AdrenalineGivesHalfSpeedForFifteenSeconds()
 	{
 		Level.NewGame();

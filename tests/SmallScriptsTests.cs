@@ -178,7 +178,7 @@ public class SmallScriptsTests : EngineTest
 		Assert.Equal(new Vector2(100, 255), Quad(stick).Location);
 		Assert.Equal(1f, Quad(stick).Tint.a);
 		stick.CustomUpdate(true, 181, 60);  // 106 right of the rest point: held at the rim
-		Assert.Equal(new Vector2(129, 245), Quad(stick).Location);
+		Assert.Equal(new Vector2(128, 245), Quad(stick).Location);
 		stick.CustomUpdate(false, 0, 0);
 		Assert.Equal(new Vector2(75, 245), Quad(stick).Location);
 		Assert.Equal(0.5f, Quad(stick).Tint.a);

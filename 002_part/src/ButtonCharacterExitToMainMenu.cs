@@ -29,11 +29,10 @@ public class ButtonCharacterExitToMainMenu: MonoBehaviour
             
         thisColor = thisObject.Tint;
 
-        // The alpha set here is overwritten just after, so the button starts at 0.85 even when
-        // visibleOnStart is false.
         SetButtonVisible(visibleOnStart);
 
-        thisColor.a = 0.85f;
+        if (visibleOnStart)
+            thisColor.a = 0.85f;
         thisObject.SetRGBA(thisColor);
     }
 
@@ -82,6 +81,9 @@ public class ButtonCharacterExitToMainMenu: MonoBehaviour
         }
 
         
+        if (!isActive || !allowPress)
+            yield break;
+        allowPress = false;
         
         // The time scale is reset before the wait, which runs on scaled time, so the load also
         // happens from the pause menu and the new scene does not inherit slow motion or a pause.

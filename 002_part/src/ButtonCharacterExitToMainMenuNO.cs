@@ -33,11 +33,10 @@ public class ButtonCharacterExitToMainMenuNO : MonoBehaviour
 
         thisColor = thisObject.Tint;
 
-        // The alpha set here is overwritten just after, so the button starts at 0.85 even when
-        // visibleOnStart is false.
         SetButtonVisible(visibleOnStart);
 
-        thisColor.a = 0.85f;
+        if (visibleOnStart)
+            thisColor.a = 0.85f;
         thisObject.SetRGBA(thisColor);
 
         // Start throws if the object has no AudioSource; the accept clip is assigned once here.

@@ -34,11 +34,10 @@ public class ButtonCharacterExitToMainMenuYN : MonoBehaviour
             
         thisColor = thisObject.Tint;
 
-        // The alpha set here is overwritten just after, so the button starts at 0.85 even when
-        // visibleOnStart is false.
         SetButtonVisible(visibleOnStart);
 
-        thisColor.a = 0.85f;
+        if (visibleOnStart)
+            thisColor.a = 0.85f;
         thisObject.SetRGBA(thisColor);
 
         // Start throws if the object has no AudioSource; the back clip is assigned once here.

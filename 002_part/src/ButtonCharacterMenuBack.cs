@@ -29,11 +29,10 @@ public class ButtonCharacterMenuBack : MonoBehaviour
             
         thisColor = thisObject.Tint;
 
-        // The alpha set here is overwritten just after, so the button starts at 0.5 even when
-        // visibleOnStart is false.
         SetButtonVisible(visibleOnStart);
 
-        thisColor.a = 0.5f;
+        if (visibleOnStart)
+            thisColor.a = 0.5f;
         thisObject.SetRGBA(thisColor);
 
         // This button sets no clip itself, so it plays whatever clip its AudioSource already
@@ -87,6 +86,9 @@ public class ButtonCharacterMenuBack : MonoBehaviour
             isPressed = false;
         }
         
+        if (!isActive || !allowPress)
+            yield break;
+        allowPress = false;
         // Unlike the exit button, the time scale is not reset before loading, so a paused or
         // slowed scale carries over.
         yield return new WaitForSeconds(timeToWaitBeforeLoading);

@@ -33,11 +33,10 @@ public class ButtonCharacterMenuStartGame : MonoBehaviour
 		thisObject = this.gameObject.GetComponent<GUIQuadObj>();
 		thisColor = thisObject.Tint;
 		
-		// Start sets the alpha to 0.5 right after this call, so visibleOnStart set to false does
-		// not keep the button hidden.
 		SetButtonVisible(visibleOnStart);
 		
-		thisColor.a = 0.5f;
+		if(visibleOnStart)
+			thisColor.a = 0.5f;
 		thisObject.SetRGBA(thisColor);
 		
 		audioSource = gameObject.audio;
@@ -84,6 +83,10 @@ public class ButtonCharacterMenuStartGame : MonoBehaviour
 			
 			isPressed = false;						
 		}
+		
+		if(!isActive || !allowPress)
+			yield break;
+		allowPress = false;
 		
 		// Progress must be reset before the load, because the next scene reads these keys.
 		ResetTheGame();

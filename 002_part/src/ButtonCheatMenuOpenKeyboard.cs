@@ -28,7 +28,7 @@ public class ButtonCheatMenuOpenKeyboard : MonoBehaviour
 	
 	void onGUIDown(TouchWrapper pTouch)
 	{
-		if(isActive)
+		if(isActive && allowPress)
 		{
 			// Clearing isActive here blocks repeated Down events until onGUIUp sets it back.
 			isActive = false;		

@@ -29,6 +29,7 @@ public class ButtonContinueMainMenu : MonoBehaviour
 	void Start () 
 	{
 		thisObject = this.gameObject.GetComponent<GUIQuadObj>();
+		thisColor = thisObject.Tint;
 		
 		// The button is drawn dimmer (0.45) when there is no save, so the player can see
 		// continuing is unavailable.
@@ -95,6 +96,9 @@ public class ButtonContinueMainMenu : MonoBehaviour
 				isPressed = false;						
 			}
 			
+			if(!isActive || !allowPress)
+				yield break;
+			allowPress = false;
 			if(alreadyPlayed)
 			{	
 				yield return new WaitForSeconds(timeToWaitBeforeLoading);

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Loads sceneToLoad after a delay on every release, for example the credits scene.
+/// Loads sceneToLoad after a delay on release, for example the credits scene.
 /// </summary>
 public class ButtonCreditsMainMenu : MonoBehaviour
 {	
@@ -25,11 +25,12 @@ public class ButtonCreditsMainMenu : MonoBehaviour
 	void Start () 
 	{
 		thisObject = this.gameObject.GetComponent<GUIQuadObj>();
+		thisColor = thisObject.Tint;
 		
-		// The alpha of 0.75 set just below replaces whatever this call chose.
 		SetButtonVisible(visibleOnStart);
 		
-		thisColor.a = 0.75f;
+		if(visibleOnStart)
+			thisColor.a = 0.75f;
 		thisObject.SetRGBA(thisColor);
 		
 		audioSource = gameObject.audio;
@@ -73,6 +74,9 @@ public class ButtonCreditsMainMenu : MonoBehaviour
 			isPressed = false;						
 		}
 		
+		if(!isActive || !allowPress)
+			yield break;
+		allowPress = false;
 		// The wait gives the click sound and the highlight time to show before the scene changes.
 		yield return new WaitForSeconds(timeToWaitBeforeLoading);
 		allowPress = true;

@@ -20,8 +20,7 @@ public class ButtonStartNewGame : MonoBehaviour {
 	
 	void Start () {
 		thisObject 	= (GUIQuadObj) gameObject.GetComponent(typeof(GUIQuadObj));
-	    // thisColor is never read from the quad, so it starts as the default all-zero Color and
-	    // only its alpha is set; RGB stays 0.
+	    thisColor = thisObject.Tint;
 	    thisColor.a = 0.75f;
 		thisObject.SetRGBA(thisColor);
 		audioSource = audio;
@@ -62,7 +61,11 @@ public class ButtonStartNewGame : MonoBehaviour {
 			}
 			isPressed = false;
 		}
-		// The wait and the load below run on every touch-up, whatever isActive and allowPress are.
+		// An inactive or blocked button loads nothing; presses stay blocked during the wait, so a
+		// second tap does not load again.
+		if(!isActive || !allowPress)
+			yield break;
+		allowPress = false;
 		yield return new WaitForSeconds(timeToWaitBeforeLoading);
 		
 		allowPress = true;

@@ -69,8 +69,8 @@ public class ButtonStates : MonoBehaviour
     }
 
     /// <summary>
-    /// The release is handled even when the button is inactive or blocked, so the button always
-    /// returns to the idle alpha of 0.5.
+    /// The release is handled even when the button is inactive or blocked, so a shown button always
+    /// returns to the idle alpha of 0.5; a hidden one stays hidden.
     /// </summary>
     private void onGUIUp(TouchWrapper pTouch)
     {
@@ -78,7 +78,8 @@ public class ButtonStates : MonoBehaviour
             isPressed = false;
             Debug.Log(gameObject.name + " Ended");
 
-            thisColor.a = 0.5f;
+            if (thisColor.a > 0.0f)
+                thisColor.a = 0.5f;
             thisObject.SetRGBA(thisColor);
     }
 

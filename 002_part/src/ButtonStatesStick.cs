@@ -62,7 +62,7 @@ public class ButtonStatesStick : MonoBehaviour
                  fingerDir = fingerCPos - fingerSPos;
 
                  // Beyond 53 units the knob is clamped to the rim. For example, a drag of (106, 0)
-                 // gives unit x 1 and a knob at (75+1+53, 245), about 129.
+                 // gives unit x 1 and a knob at (75+53, 245), 128.
                  if (fingerDir.magnitude > 53.0f)
                  {
                      fingerDirN.x = fingerDir.x;
@@ -71,7 +71,7 @@ public class ButtonStatesStick : MonoBehaviour
 
                      fingerDirN.Normalize();
 
-                     fingerCPos.x = (fingerDirN.x) + (fingerDirN.x * 53.0f);
+                     fingerCPos.x = (fingerDirN.x * 53.0f);
                      fingerCPos.y = (fingerDirN.y) + (fingerDirN.z * 53.0f);
                      
                      fingerCPos.x = fingerCPos.x + 75.0f;

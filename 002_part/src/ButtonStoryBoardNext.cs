@@ -24,7 +24,7 @@ public class ButtonStoryBoardNext : MonoBehaviour {
 	
 	void onGUIDown ( TouchWrapper pTouch ) 
 	{
-		if(isActive)
+		if(isActive && allowPress)
 		{
 			isActive = false;
 			isPressed = true;
@@ -36,9 +36,9 @@ public class ButtonStoryBoardNext : MonoBehaviour {
 
 		
 	void onGUIUp ( TouchWrapper pTouch ) {
-		// There is no isActive check here, so any touch-up reactivates the button, even after
-		// SetIsActive(false).
-		isActive = true;
+		// Only a touch-up that ends this button's own press reactivates it, so SetIsActive(false) holds.
+		if(isPressed)
+			isActive = true;
 		isPressed = false;
 		thisColor.a = 0.65f;
 		thisObject.SetRGBA(thisColor);

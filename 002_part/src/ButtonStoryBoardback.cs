@@ -25,7 +25,7 @@ public class ButtonStoryBoardBack : MonoBehaviour {
 	
 	void onGUIDown ( TouchWrapper pTouch ) 
 	{
-		if(isActive)
+		if(isActive && allowPress)
 		{
 			isActive = false;
 			isPressed = true;
@@ -37,9 +37,9 @@ public class ButtonStoryBoardBack : MonoBehaviour {
 
 		
 	void onGUIUp ( TouchWrapper pTouch ) {
-		// This runs unconditionally, so it also re-enables a button that SetIsActive(false) had
-		// disabled.
-		isActive = true;
+		// Only a touch-up that ends this button's own press reactivates it, so SetIsActive(false) holds.
+		if(isPressed)
+			isActive = true;
 		isPressed = false;
 		thisColor.a = 0.65f;
 		thisObject.SetRGBA(thisColor);
