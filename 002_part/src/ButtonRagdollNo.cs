@@ -28,10 +28,10 @@ public class ButtonRagdollNo : MonoBehaviour
 		thisObject = this.gameObject.GetComponent<GUIQuadObj>();
 		thisColor = thisObject.Tint;
 		
-		// The 0.5 alpha set just below replaces what this call chose.
 		SetButtonVisible(visibleOnStart);
 		
-		thisColor.a = 0.5f;
+		if(visibleOnStart)
+			thisColor.a = 0.5f;
 		thisObject.SetRGBA(thisColor);
 		
 		audioSource = gameObject.audio;
@@ -75,6 +75,9 @@ public class ButtonRagdollNo : MonoBehaviour
 			isPressed = false;						
 		}
 		
+		if(!isActive || !allowPress)
+			yield break;
+		allowPress = false;
 		// The setting is written before the wait, so it is saved even if the scene changes during
 		// the delay.
 		PlayerPrefs.SetInt("ragdollZombies",0);

@@ -28,10 +28,10 @@ public class ButtonRagdollYes : MonoBehaviour
 		thisObject = this.gameObject.GetComponent<GUIQuadObj>();
 		thisColor = thisObject.Tint;
 		
-		// The 0.5 alpha set just below replaces what this call chose.
 		SetButtonVisible(visibleOnStart);
 		
-		thisColor.a = 0.5f;
+		if(visibleOnStart)
+			thisColor.a = 0.5f;
 		thisObject.SetRGBA(thisColor);
 		
 		audioSource = gameObject.audio;
@@ -75,6 +75,9 @@ public class ButtonRagdollYes : MonoBehaviour
 			isPressed = false;						
 		}
 		
+		if(!isActive || !allowPress)
+			yield break;
+		allowPress = false;
 		// The value 1 turns ragdolls on. ResetTheGame in the start button writes the same value
 		// for a new game.
 		PlayerPrefs.SetInt("ragdollZombies",1);
