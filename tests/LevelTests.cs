@@ -80,4 +80,22 @@ public class LevelTests : EngineTest
 		Assert.Equal(next, PlayerPrefs.GetInt("Level Index"));
 		Assert.Equal(money, PlayerPrefs.GetInt("playerMoney"));
 	}
+
+	// A later level: kills, money and exp from the earlier ones are already in the lifetime totals.
+	[Fact]
+	public void TheExitAddsOnlyThisLevelsKillsAndEarningsToTheLifetimeTotals()
+	{
+		Level.NewGame();
+		Level.Prefs("Level Index", 2, "zombieKilled", 2, "Zombie Kill Count", 2, "bossKilled", 1, "Boss Kill Count", 1,
+			"playerMoney", 20000, "Total Money Earned", 20000, "playerExp", 50, "Total EXP Earned", 50);
+		var l = Level.Start();
+		EngineHost.PressButton("Use");
+		var z = l.Wave[0];
+		int pay = 15 * 2 + z.GetZombieEnergy() - 2 * 2; // the class's energy + 15 a level
+		while (z.gameObject.active) { l.Place(z, 8); Level.Click(); }
+		l.Player.transform.position = l.Exit.transform.position;
+		EngineHost.Frame();
+		Assert.Equal(new[] { 3, 3, 1, 1, 20000 + pay + 15000, 50 }, new[] { "zombieKilled", "Zombie Kill Count", "bossKilled", "Boss Kill Count",
+			"Total Money Earned", "Total EXP Earned" }.Select(k => PlayerPrefs.GetInt(k)));
+	}
 }

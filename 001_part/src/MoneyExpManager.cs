@@ -113,15 +113,15 @@ public class MoneyExpManager : MonoBehaviour
 		// either way.
 		if(!CheatManager.IsCheatOn())
 		{
-			int tempInteger = PlayerPrefs.GetInt("Total Money Earned",0);
-			// Adds the whole balance, not just this round's reward: with 20000 held and 5000
-			// stored, the total becomes 25000.
-			PlayerPrefs.SetInt("Total Money Earned",tempInteger + playerMoney);
-			Debug.Log("Total Money Earned:"+tempInteger+playerMoney);
+			// Adds what was earned since the balance was last saved (still stored below), not the
+			// money carried over: with 20000 held before and 25000 now, the total grows by 5000.
+			int tempInteger = PlayerPrefs.GetInt("Total Money Earned",0) + playerMoney - PlayerPrefs.GetInt("playerMoney");
+			PlayerPrefs.SetInt("Total Money Earned",tempInteger);
+			Debug.Log("Total Money Earned:"+tempInteger);
 			
-			tempInteger = PlayerPrefs.GetInt("Total EXP Earned",0);//for EXP BMP
-			PlayerPrefs.SetInt("Total EXP Earned",tempInteger + playerExp);
-			Debug.Log("Total EXP Earned:"+tempInteger+playerExp);
+			tempInteger = PlayerPrefs.GetInt("Total EXP Earned",0) + playerExp - PlayerPrefs.GetInt("playerExp");//for EXP BMP
+			PlayerPrefs.SetInt("Total EXP Earned",tempInteger);
+			Debug.Log("Total EXP Earned:"+tempInteger);
 		}
 		else
 		{			

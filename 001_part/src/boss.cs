@@ -298,7 +298,7 @@ public class boss : MonoBehaviour
 		int num = (int)Mathf.Round((float)UnityEngine.Random.Range(0, 360));
 		cachedTransform.Rotate(new Vector3(0f, num, 0f));
 		cachedAnimation.wrapMode = WrapMode.Loop;
-		if (Mathf.Round((float)UnityEngine.Random.Range(0, 1)) == 1f)
+		if (Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1f)
 		{
 			zombieWandering = true;
 		}
@@ -464,6 +464,8 @@ public class boss : MonoBehaviour
 				// only after the previous clip ends.
 				if (!(playerDistance <= (float)7) && !audioSourceWalk.isPlaying)
 				{
+					// A landed hit shouts on this source, so the step clip is set again.
+					audioSourceWalk.clip = boss_walk1;
 					audioSourceWalk.pitch = UnityEngine.Random.Range(0.75f, 1.25f);
 					audioSourceWalk.Play();
 				}
@@ -713,10 +715,10 @@ public class boss : MonoBehaviour
 			}
 			audioSourceWooshs.pitch = UnityEngine.Random.Range(0.85f, 1.15f);
 			audioSourceWooshs.Play();
-			// allowDamage is restored only after the wait, so there is at most one pending hit at
-			// a time.
-			allowDamage = true;
 		}
+		// allowDamage is restored after the wait, or at once for a hit started while paused, so
+		// there is at most one pending hit at a time.
+		allowDamage = true;
 	}
 
 	public virtual void SetZombieState()

@@ -199,7 +199,7 @@ public class zombie : MonoBehaviour {
 		cachedTransform.Rotate(new Vector3(0, zombieRotationAngle, 0)); // apply it
 
 		cachedAnimation.wrapMode = WrapMode.Loop; // keep that stuff in loop
-		if (Mathf.Round(UnityEngine.Random.Range(0, 1)) == 1) {
+		if (Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1) {
 			zombieWandering = true; // random animation start
 		} else {
 			zombieAnimIndex = (int)Mathf.Round(UnityEngine.Random.Range(1, 3));
@@ -479,6 +479,11 @@ public class zombie : MonoBehaviour {
 			// tries again next frame.
 			allowMoan = false;
 			yield return new WaitForSeconds(Mathf.Round(UnityEngine.Random.Range(2, 8)));
+			// Setting the clip would stop a sound already playing, so the moan waits for a turn.
+			if (audioSourceSpeech.isPlaying) {
+				allowMoan = true;
+				yield break;
+			}
 			randomMoan = (int)Mathf.Round(UnityEngine.Random.Range(1, 4));
 			if (zombieClass == 1) {
 				if (randomMoan == 1) {
@@ -618,9 +623,9 @@ public class zombie : MonoBehaviour {
 			
 			audioSourceWooshs.pitch = UnityEngine.Random.Range(0.75f, 1.25f);
 			audioSourceWooshs.Play();
-			
-			allowDamage = true;
 		}
+		// A strike started while paused lands nothing but still frees the next one.
+		allowDamage = true;
 	}
 	
 	public void SetZombieState () {
@@ -652,8 +657,8 @@ public class zombie : MonoBehaviour {
 		}
 		
 		
-		// bigfight
-		if ((playerDistance > 140) && zombieState > 0) {
+		// bigfight; a dead zombie falls asleep too, so it comes back once the player is far away
+		if (playerDistance > 140) {
 			zombieSleep = true;
 		} else if ((playerDistance <= 100) && (zombieState > 0)) {
 			

@@ -299,17 +299,20 @@ public virtual void OnApplicationQuit()
 
 public virtual void SaveStats()
 {
+    // The kills already saved under the session keys are in the lifetime totals.
+    int savedBossKilled = PlayerPrefs.GetInt("bossKilled");
+    int savedZombieKilled = PlayerPrefs.GetInt("zombieKilled");
     PlayerPrefs.SetInt("bossKilled", bossKilled);
     PlayerPrefs.SetInt("zombieKilled", zombieKilled);
     if (!CheatManager.IsCheatOn()) {
-        // The lifetime totals grow by this session's kills; with a cheat on they are left as they
-        // were, though the session totals and records below still save.
+        // The lifetime totals grow by the kills made since the last save; with a cheat on they are
+        // left as they were, though the session totals and records below still save.
         int p = PlayerPrefs.GetInt("Boss Kill Count", 0);
-        PlayerPrefs.SetInt("Boss Kill Count", p + bossKilled);
-        Debug.Log("Zombie Manager Bosses Killed:" + p + bossKilled);
+        PlayerPrefs.SetInt("Boss Kill Count", p + bossKilled - savedBossKilled);
+        Debug.Log("Zombie Manager Bosses Killed:" + (p + bossKilled - savedBossKilled));
         p = PlayerPrefs.GetInt("Zombie Kill Count", 0);
-        PlayerPrefs.SetInt("Zombie Kill Count", p + zombieKilled);
-        Debug.Log("Zombie Manager Zomies Killed:" + p + zombieKilled);
+        PlayerPrefs.SetInt("Zombie Kill Count", p + zombieKilled - savedZombieKilled);
+        Debug.Log("Zombie Manager Zomies Killed:" + (p + zombieKilled - savedZombieKilled));
     } else {
         Debug.Log("CAN'T SAVE DATA!");
     }
