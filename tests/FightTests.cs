@@ -205,13 +205,6 @@ public class FightTests : EngineTest
 		var m = PauseMenu.Start();
 		m.L.Zombies.StartCoroutine(m.L.Zombies.InstantiateBoss());
 		EngineHost.Run(2.1f);
-		var b = Bosses().Single(); var p = m.L.Player;
-		Assert.True(EngineHost.RunUntil(() => { m.L.Place(b, 3); return p.GetPlayerEnergy() < 120; }, 5));
-		for (float end = Time.time + 0.9f; Time.time < end; EngineHost.Frame()) m.L.Place(b, 3);
-		EngineHost.SetButton("Pause", true); EngineHost.Frame();
-		EngineHost.SetButton("Pause", false); EngineHost.Frame(0.25f); // paused as the next strike starts
-		int energy = p.GetPlayerEnergy();
-		GUIQuadTouch.Tap(m.Resume.gameObject);
-		Assert.True(EngineHost.RunUntil(() => { m.L.Place(b, 3); return p.GetPlayerEnergy() < energy; }, 3));
+		Assert.True(m.HitsAgainAfterAPauseMidStrike(Bosses().Single()));
 	}
 }

@@ -32,6 +32,20 @@ public class PauseMenu
 		return m;
 	}
 
+	// the attacker held 3 in front lands a hit, the game is paused as its next strike starts and
+	// resumed: true when it lands a hit again
+	public bool HitsAgainAfterAPauseMidStrike(Component attacker)
+	{
+		var p = L.Player;
+		if (!EngineHost.RunUntil(() => { L.Place(attacker, 3); return p.GetPlayerEnergy() < 120; }, 5)) return false;
+		for (float end = Time.time + 0.9f; Time.time < end; EngineHost.Frame()) L.Place(attacker, 3);
+		EngineHost.SetButton("Pause", true); EngineHost.Frame();
+		EngineHost.SetButton("Pause", false); EngineHost.Frame(0.25f);
+		int energy = p.GetPlayerEnergy();
+		GUIQuadTouch.Tap(Resume.gameObject);
+		return EngineHost.RunUntil(() => { L.Place(attacker, 3); return p.GetPlayerEnergy() < energy; }, 3);
+	}
+
 	void Make(Level l)
 	{
 		var z = l.Zombies.gameObject;

@@ -76,13 +76,6 @@ public class ZombieTests : EngineTest
 	{
 		Level.NewGame();
 		var m = PauseMenu.Start();
-		var z = m.L.Wave[0]; var p = m.L.Player;
-		Assert.True(EngineHost.RunUntil(() => { m.L.Place(z, 3); return p.GetPlayerEnergy() < 120; }, 5));
-		for (float end = Time.time + 0.9f; Time.time < end; EngineHost.Frame()) m.L.Place(z, 3);
-		EngineHost.SetButton("Pause", true); EngineHost.Frame();
-		EngineHost.SetButton("Pause", false); EngineHost.Frame(0.25f); // paused as the next strike starts
-		int energy = p.GetPlayerEnergy();
-		GUIQuadTouch.Tap(m.Resume.gameObject);
-		Assert.True(EngineHost.RunUntil(() => { m.L.Place(z, 3); return p.GetPlayerEnergy() < energy; }, 3));
+		Assert.True(m.HitsAgainAfterAPauseMidStrike(m.L.Wave[0]));
 	}
 }
