@@ -202,10 +202,9 @@ public virtual bool GetZombieBigFight()
 
 public virtual void PickInactiveZombie()
 {
-    bool temp = true;
     // A pending alert is applied to every zombie once and then cleared, so one raised flag alerts
     // the wave a single time.
-    if (zombieAlertThemAll == temp) {
+    if (zombieAlertThemAll) {
         for (index = 0; index < zombieCount; index++) {
             zombieZombieArray[index].playerSpotted = true;
             zombieZombieArray[index].zombieAlertThemAll = true;
@@ -230,11 +229,10 @@ public virtual void SetZombieKilled(int value)
 
 public virtual void LoadZombieManagerStates()
 {
-    bool temp = true;
     // A missing key reads as 0, so a first run starts both totals at zero.
     bossKilled = PlayerPrefs.GetInt("bossKilled");
     zombieKilled = PlayerPrefs.GetInt("zombieKilled");
-    if (PlayerPrefs.HasKey("Level Index") == temp) {
+    if (PlayerPrefs.HasKey("Level Index")) {
         levelIndex = PlayerPrefs.GetInt("Level Index");
         // Halving in float and in int differ only for odd indices, so odd levels are day and even
         // levels are night; for 5, 2.5 > 2, while for 4, 2.0 <= 2.
