@@ -305,12 +305,12 @@ public virtual void SaveStats()
     if (!CheatManager.IsCheatOn()) {
         // The lifetime totals grow by the kills made since the last save; with a cheat on they are
         // left as they were, though the session totals and records below still save.
-        int p = PlayerPrefs.GetInt("Boss Kill Count", 0);
-        PlayerPrefs.SetInt("Boss Kill Count", p + bossKilled - savedBossKilled);
-        Debug.Log("Zombie Manager Bosses Killed:" + (p + bossKilled - savedBossKilled));
-        p = PlayerPrefs.GetInt("Zombie Kill Count", 0);
-        PlayerPrefs.SetInt("Zombie Kill Count", p + zombieKilled - savedZombieKilled);
-        Debug.Log("Zombie Manager Zomies Killed:" + (p + zombieKilled - savedZombieKilled));
+        int lifetimeKills = PlayerPrefs.GetInt("Boss Kill Count", 0);
+        PlayerPrefs.SetInt("Boss Kill Count", lifetimeKills + bossKilled - savedBossKilled);
+        Debug.Log("Zombie Manager Bosses Killed:" + (lifetimeKills + bossKilled - savedBossKilled));
+        lifetimeKills = PlayerPrefs.GetInt("Zombie Kill Count", 0);
+        PlayerPrefs.SetInt("Zombie Kill Count", lifetimeKills + zombieKilled - savedZombieKilled);
+        Debug.Log("Zombie Manager Zomies Killed:" + (lifetimeKills + zombieKilled - savedZombieKilled));
     } else {
         Debug.Log("CAN'T SAVE DATA!");
     }
