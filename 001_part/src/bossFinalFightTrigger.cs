@@ -16,7 +16,7 @@ public class BossFinalFightTrigger : UnityEngine.MonoBehaviour {
 	
 	public virtual new void OnTriggerEnter (UnityEngine.Collider other) {
 		if (!alreadyEntered) {
-			if (((UnityEngine.Object)((UnityEngine.Component)other).gameObject).name == "player") {
+			if (other.gameObject.name == "player") {
 				alreadyEntered = true;
 				themeManagerHordeFightTrigger.StartCoroutine_Auto(themeManagerHordeFightTrigger.SpawnBoss());
 			}
