@@ -427,7 +427,6 @@ public class boss : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (gamePaused)
 		{
 			return;
@@ -470,7 +469,7 @@ public class boss : MonoBehaviour
 					audioSourceWalk.Play();
 				}
 				zombieState = 3;
-				zombieAlertThemAll = flag;
+				zombieAlertThemAll = true;
 				zombieWantedRot = Quaternion.LookRotation(playerDirection);
 				cachedTransform.localRotation = Quaternion.Lerp(cachedTransform.localRotation, zombieWantedRot, UnityEngine.Time.deltaTime * (float)zombieRotateSpeed);
 				zombieController.Move(playerDirection * UnityEngine.Time.deltaTime * (float)zombieWalkSpeed);
