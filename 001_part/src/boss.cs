@@ -274,17 +274,17 @@ public class boss : MonoBehaviour
 		myAudioSourceWooshs = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("zAudioSourceWooshsObj"), cachedTransform.position, Quaternion.identity);
 		myAudioSourceWalk = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("zAudioSourceWooshsObj"), cachedTransform.position, Quaternion.identity);
 		myAudioSourceWooshs.transform.position = cachedTransform.position;
-		Vector3 position = myAudioSourceWooshs.transform.position;
-		position.y = 5f;
-		myAudioSourceWooshs.transform.position = position;
+		Vector3 wooshPos = myAudioSourceWooshs.transform.position;
+		wooshPos.y = 5f;
+		myAudioSourceWooshs.transform.position = wooshPos;
 		// The audio copies are parented to the boss, 5 units up, so sounds follow it.
 		myAudioSourceWooshs.transform.parent = cachedTransform;
 		audioSourceWooshs = (AudioSource)myAudioSourceWooshs.GetComponent(typeof(AudioSource));
 		audioSourceWooshs.clip = boss_grunt1;
 		myAudioSourceWalk.transform.position = cachedTransform.position;
-		Vector3 position2 = myAudioSourceWalk.transform.position;
-		position2.y = 5f;
-		myAudioSourceWalk.transform.position = position2;
+		Vector3 walkPos = myAudioSourceWalk.transform.position;
+		walkPos.y = 5f;
+		myAudioSourceWalk.transform.position = walkPos;
 		myAudioSourceWalk.transform.parent = cachedTransform;
 		audioSourceWalk = (AudioSource)myAudioSourceWalk.GetComponent(typeof(AudioSource));
 		audioSourceWalk.clip = boss_walk1;
@@ -295,8 +295,8 @@ public class boss : MonoBehaviour
 		audioSourceWooshs.maxDistance = 50f;
 		zombieAttachHitZone = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1").transform;
 		zombieAttachHitZoneFire = cachedTransform.Find("Bip01/Bip01 Pelvis").transform;
-		int num = (int)Mathf.Round((float)UnityEngine.Random.Range(0, 360));
-		cachedTransform.Rotate(new Vector3(0f, num, 0f));
+		int zombieRotationAngle = (int)Mathf.Round((float)UnityEngine.Random.Range(0, 360));
+		cachedTransform.Rotate(new Vector3(0f, zombieRotationAngle, 0f));
 		cachedAnimation.wrapMode = WrapMode.Loop;
 		if (Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1f)
 		{
@@ -340,54 +340,54 @@ public class boss : MonoBehaviour
 		// placed either far ahead at a fixed height or close by and higher.
 		if (myZombieManager.GetZombieRespawnDir() == 1)
 		{
-			Vector3 position3 = playerTransform.position;
+			Vector3 spawnPos = playerTransform.position;
 			if (Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1f)
 			{
-				position3.y += 21f;
-				position3.x += (float)UnityEngine.Random.Range(75, 87);
-				position3.z = UnityEngine.Random.Range(-50, 50);
+				spawnPos.y += 21f;
+				spawnPos.x += (float)UnityEngine.Random.Range(75, 87);
+				spawnPos.z = UnityEngine.Random.Range(-50, 50);
 			}
 			else
 			{
-				position3.y += UnityEngine.Random.Range(21, 40);
-				position3.x += (float)UnityEngine.Random.Range(5, 10);
-				position3.z = ((!(Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1f)) ? UnityEngine.Random.Range(50, 30) : UnityEngine.Random.Range(-50, -30));
+				spawnPos.y += UnityEngine.Random.Range(21, 40);
+				spawnPos.x += (float)UnityEngine.Random.Range(5, 10);
+				spawnPos.z = ((!(Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1f)) ? UnityEngine.Random.Range(50, 30) : UnityEngine.Random.Range(-50, -30));
 			}
-			cachedTransform.position = position3;
+			cachedTransform.position = spawnPos;
 		}
 		else if (myZombieManager.GetZombieRespawnDir() == 2)
 		{
-			Vector3 position4 = playerTransform.position;
+			Vector3 spawnPos = playerTransform.position;
 			if (Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1f)
 			{
-				position4.y += 21f;
-				position4.z += (float)UnityEngine.Random.Range(75, 87);
-				position4.x = intersectionPos.x + (float)UnityEngine.Random.Range(-50, 50);
+				spawnPos.y += 21f;
+				spawnPos.z += (float)UnityEngine.Random.Range(75, 87);
+				spawnPos.x = intersectionPos.x + (float)UnityEngine.Random.Range(-50, 50);
 			}
 			else
 			{
-				position4.y += UnityEngine.Random.Range(21, 40);
-				position4.z += (float)UnityEngine.Random.Range(5, 10);
-				position4.x = ((!(Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1f)) ? (intersectionPos.x + (float)UnityEngine.Random.Range(50, 30)) : (intersectionPos.x + (float)UnityEngine.Random.Range(-50, -30)));
+				spawnPos.y += UnityEngine.Random.Range(21, 40);
+				spawnPos.z += (float)UnityEngine.Random.Range(5, 10);
+				spawnPos.x = ((!(Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1f)) ? (intersectionPos.x + (float)UnityEngine.Random.Range(50, 30)) : (intersectionPos.x + (float)UnityEngine.Random.Range(-50, -30)));
 			}
-			cachedTransform.position = position4;
+			cachedTransform.position = spawnPos;
 		}
 		else if (myZombieManager.GetZombieRespawnDir() == 3)
 		{
-			Vector3 position5 = playerTransform.position;
+			Vector3 spawnPos = playerTransform.position;
 			if (Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1f)
 			{
-				position5.y += 21f;
-				position5.z -= UnityEngine.Random.Range(75, 87);
-				position5.x = intersectionPos.x + UnityEngine.Random.Range(-50, 50);
+				spawnPos.y += 21f;
+				spawnPos.z -= UnityEngine.Random.Range(75, 87);
+				spawnPos.x = intersectionPos.x + UnityEngine.Random.Range(-50, 50);
 			}
 			else
 			{
-				position5.y += UnityEngine.Random.Range(21, 40);
-				position5.z -= UnityEngine.Random.Range(5, 10);
-				position5.x = ((!(Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1f)) ? (intersectionPos.x + (float)UnityEngine.Random.Range(50, 30)) : (intersectionPos.x + (float)UnityEngine.Random.Range(-50, -30)));
+				spawnPos.y += UnityEngine.Random.Range(21, 40);
+				spawnPos.z -= UnityEngine.Random.Range(5, 10);
+				spawnPos.x = ((!(Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1f)) ? (intersectionPos.x + (float)UnityEngine.Random.Range(50, 30)) : (intersectionPos.x + (float)UnityEngine.Random.Range(-50, -30)));
 			}
-			cachedTransform.position = position5;
+			cachedTransform.position = spawnPos;
 		}
 		CheckForCheats();
 	}
