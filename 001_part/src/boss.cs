@@ -901,7 +901,7 @@ public class boss : MonoBehaviour
 			{
 				// playerDistance is a float, so this is float division. At a distance of 10 the
 				// explosion force is 25 * 7 = 175.
-				mspine.AddExplosionForce((float)(250 / playerDistance) * 7f, mspine.transform.position, 6f, 6f);
+				mspine.AddExplosionForce((250 / playerDistance) * 7f, mspine.transform.position, 6f, 6f);
 				mspine.AddForce(playerTransform.forward * 850f);
 			}
 			else if (myPlayer.myWeaponM.CheckMountedWeapon() == 4)
@@ -913,8 +913,8 @@ public class boss : MonoBehaviour
 			{
 				// This force scales inversely with distance. At a distance of 5 the push is 2500 /
 				// 5 * 7 = 3500.
-				mspine.AddExplosionForce((float)(1000 / playerDistance) * 7f, mspine.transform.position, 6f, 6f);
-				mspine.AddForce(playerTransform.forward * ((float)(2500 / playerDistance) * 7f));
+				mspine.AddExplosionForce((1000 / playerDistance) * 7f, mspine.transform.position, 6f, 6f);
+				mspine.AddForce(playerTransform.forward * ((2500 / playerDistance) * 7f));
 			}
 			else
 			{
