@@ -63,7 +63,7 @@ public class zombie : MonoBehaviour {
 	private int zombieInitialDamage = 20; 
 	private int zombieInitialPunchDistance = 7;
 	
-	private GameObject jy;
+	private GameObject zombieObject;
 	private Transform zombieAttachHitZone;
 	private Transform zombieAttachHitZoneFire;
 	private bool zombieCanBloodSplat = true;
@@ -161,7 +161,7 @@ public class zombie : MonoBehaviour {
 		cachedTransform = transform;
 		cachedAnimation = animation;
 		
-		jy = gameObject; //"zombie"
+		zombieObject = gameObject; //"zombie"
 
 		// Reseeds the shared generator from the real clock each time a zombie starts, which also
 		// affects every other user of UnityEngine.Random.
@@ -428,7 +428,7 @@ public class zombie : MonoBehaviour {
 	
 	public void ChangeZombieLayer () {
 		// Layer 2 is Unity's built-in Ignore Raycast layer, so the corpse stops catching shots.
-		jy.layer = 2;
+		zombieObject.layer = 2;
 		Invoke("StopZombieAnims", 6);
 	}
 	
@@ -436,7 +436,7 @@ public class zombie : MonoBehaviour {
 		
 		// Without ragdolls the whole object is simply hidden.
 		if (!zombieRagdollOn) {
-			jy.active = false;
+			zombieObject.active = false;
 		}
 		
 		zombieState = -2; // after death state
@@ -703,7 +703,7 @@ public class zombie : MonoBehaviour {
 		// A zombie respawned while still dying must not be reached by the death's timers.
 		CancelInvoke("ChangeZombieLayer");
 		CancelInvoke("StopZombieAnims");
-		jy.active = true;
+		zombieObject.active = true;
 		
 		Vector3 tempPos;
 		// Range with equal bounds returns that bound, so every zombie uses 240 after its first
@@ -714,7 +714,7 @@ public class zombie : MonoBehaviour {
 		// SetAnimationState use 1 to 4.
 		zombiePunchRandom = (int)Mathf.Round(UnityEngine.Random.Range(1, 4));
 		
-		jy.layer = 0;
+		zombieObject.layer = 0;
 		
 		zombieAlertThemAll = false;
 		
@@ -1158,7 +1158,7 @@ public class zombie : MonoBehaviour {
 			// physics alone moves the body.
 			animation.enabled = false;
 			zombieController.detectCollisions = false;
-			jy.active = false;
+			zombieObject.active = false;
 
 
 			// physics utilities
@@ -1215,7 +1215,7 @@ public class zombie : MonoBehaviour {
 	public void RagdollOff () {
 		if (zombieRagdollOn) {
 			
-			jy.layer = 0;
+			zombieObject.layer = 0;
 			
 			zombieRagdoll = false;
 			
