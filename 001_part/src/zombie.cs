@@ -643,14 +643,14 @@ public class zombie : MonoBehaviour {
 				return;
 			}
 		} else if ((playerDistance > zombieRandomSpawnDistance) && myZombieManager.GetZombieRespawnDir() == 2) {
-			float playerPosX = playerTransform.position.z;
-			if (playerPosX > cachedTransform.position.z) {
+			float playerPosZ = playerTransform.position.z;
+			if (playerPosZ > cachedTransform.position.z) {
 				ReinitializeZombie();
 				return;
 			}
 		} else if ((playerDistance > zombieRandomSpawnDistance) && myZombieManager.GetZombieRespawnDir() == 3) {
-			float playerPosX = playerTransform.position.z;
-			if (playerPosX < cachedTransform.position.z) {
+			float playerPosZ = playerTransform.position.z;
+			if (playerPosZ < cachedTransform.position.z) {
 				ReinitializeZombie();
 				return;
 			}
