@@ -629,8 +629,6 @@ public class zombie : MonoBehaviour {
 	}
 	
 	public void SetZombieState () {
-		bool doorRotating = true;
-		
 		playerDistance = Vector3.Distance(cachedTransform.position, playerTransform.position);
 		playerDirection = playerTransform.position - cachedTransform.position;
 		playerDirection.Normalize();
@@ -678,9 +676,9 @@ public class zombie : MonoBehaviour {
 		}
 		
 		if (zombieState == -2) {
-			// doorRotating is always true here, so this reads as "asleep". A dead zombie in state
-			// -2 comes back once the player is far away or a horde fight is on.
-			if ((zombieSleep == doorRotating) || myZombieManager.GetHordeFight()) {
+			// A dead zombie in state -2 comes back once the player is far away or a horde fight
+			// is on.
+			if ((zombieSleep == true) || myZombieManager.GetHordeFight()) {
 				ReinitializeZombie();
 			}
 		}
