@@ -1185,7 +1185,7 @@ public class zombie : MonoBehaviour {
 			head.detectCollisions = true;
 			
 			// explosion
-			int selectedWeap = (int)myPlayer.myWeaponM.CheckMountedWeapon(); // force is from weapon
+			int selectedWeap = myPlayer.myWeaponM.CheckMountedWeapon(); // force is from weapon
 			if (selectedWeap == 2) { // colt
 				// Knockback falls with distance. For example, with the colt at distance 10 the
 				// force is 250/10*7 = 175.
