@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 
 /* This script makes sure that the bullets are shot from the gun and detects if any */
 /* obj is hit by the bullet ray. */
