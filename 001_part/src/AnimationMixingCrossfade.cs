@@ -8,15 +8,15 @@ public class AnimationMixingCrossfade : MonoBehaviour
     {
         // The copy of shoot is limited to gun and spine1 and their children, so it plays over the
         // legs while running.
-        animation.AddClip(((AnimationState)this.animation["shoot"]).clip, "shootUpperBody");
-        ((AnimationState)animation["shootUpperBody"]).AddMixingTransform(transform.Find("mover/gun"));
-        ((AnimationState)animation["shootUpperBody"]).AddMixingTransform(transform.Find("mover/roothandle/spine1"));
+        animation.AddClip(this.animation["shoot"].clip, "shootUpperBody");
+        animation["shootUpperBody"].AddMixingTransform(transform.Find("mover/gun"));
+        animation["shootUpperBody"].AddMixingTransform(transform.Find("mover/roothandle/spine1"));
         animation.wrapMode = WrapMode.Loop;
-        ((AnimationState)animation["jump"]).wrapMode = WrapMode.Once;
-        ((AnimationState)animation["shoot"]).wrapMode = WrapMode.Once;
-        ((AnimationState)animation["shootUpperBody"]).wrapMode = WrapMode.Once;
-        ((AnimationState)animation["idle"]).layer = -1;
-        ((AnimationState)animation["run"]).layer = -1;
+        animation["jump"].wrapMode = WrapMode.Once;
+        animation["shoot"].wrapMode = WrapMode.Once;
+        animation["shootUpperBody"].wrapMode = WrapMode.Once;
+        animation["idle"].layer = -1;
+        animation["run"].layer = -1;
         // Nothing plays until Update's first crossfade.
         animation.Stop();
     }
@@ -27,7 +27,7 @@ public class AnimationMixingCrossfade : MonoBehaviour
         if (!(Mathf.Abs(num) <= 0.1f))
         {
             animation.CrossFade("run");
-            ((AnimationState)animation["run"]).speed = Mathf.Sign(Input.GetAxis("Vertical"));
+            animation["run"].speed = Mathf.Sign(Input.GetAxis("Vertical"));
         }
         else
         {
@@ -40,7 +40,7 @@ public class AnimationMixingCrossfade : MonoBehaviour
         if (Input.GetButtonDown("Fire1"))
         {
             // Above half run weight, only the upper body shoots so the legs keep running.
-            if (!(((AnimationState)animation["run"]).weight <= 0.5f))
+            if (!(animation["run"].weight <= 0.5f))
             {
                 animation.CrossFadeQueued("shootUpperBody", 0.3f, QueueMode.PlayNow);
             }
