@@ -23,8 +23,8 @@ public class AnimationMixingCrossfade : MonoBehaviour
 
     public virtual void Update()
     {
-        float num = Input.GetAxis("Vertical");
-        if (!(Mathf.Abs(num) <= 0.1f))
+        float vertical = Input.GetAxis("Vertical");
+        if (!(Mathf.Abs(vertical) <= 0.1f))
         {
             animation.CrossFade("run");
             animation["run"].speed = Mathf.Sign(Input.GetAxis("Vertical"));
