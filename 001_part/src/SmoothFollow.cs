@@ -45,17 +45,17 @@ public class SmoothFollow : MonoBehaviour
         }
         // Only yaw is followed. The camera sits distance behind the target along the damped yaw,
         // with height damped separately.
-        float y = target.eulerAngles.y;
-        float num = target.position.y + height;
-        float y2 = transform.eulerAngles.y;
-        float y3 = cachedTransform.position.y;
+        float wantedRotationAngle = target.eulerAngles.y;
+        float wantedHeight = target.position.y + height;
+        float currentRotationAngle = transform.eulerAngles.y;
+        float currentHeight = cachedTransform.position.y;
         // Example: rotationDamping 3 at 60 fps closes 5% of the remaining angle per frame.
-        y2 = Mathf.LerpAngle(y2, y, rotationDamping * Time.deltaTime);
-        y3 = Mathf.Lerp(y3, num, heightDamping * Time.deltaTime);
-        Quaternion quaternion = Quaternion.Euler(0, y2, 0);
+        currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+        Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
         cachedTransform.position = target.position;
-        cachedTransform.position = cachedTransform.position - quaternion * Vector3.forward * distance;
-        float num2 = y3;
+        cachedTransform.position = cachedTransform.position - currentRotation * Vector3.forward * distance;
+        float num2 = currentHeight;
         Vector3 vector = cachedTransform.position;
         float num3;
         vector.y = (num3 = num2);
