@@ -38,7 +38,6 @@ public class SmoothFollow : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        bool flag = true;
         if (!(UnityEngine.Object)target)
         {
             return;
@@ -55,18 +54,15 @@ public class SmoothFollow : MonoBehaviour
         Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
         cachedTransform.position = target.position;
         cachedTransform.position = cachedTransform.position - currentRotation * Vector3.forward * distance;
-        float num2 = currentHeight;
-        Vector3 vector = cachedTransform.position;
-        float num3;
-        vector.y = (num3 = num2);
-        Vector3 vector2;
-        cachedTransform.position = (vector2 = vector);
+        Vector3 position = cachedTransform.position;
+        position.y = currentHeight;
+        cachedTransform.position = position;
         cachedTransform.LookAt(target);
         // While collides is true, rotationDamping is overwritten every frame after use (10 or 5),
         // so the inspector value applies only for one frame.
         if (collides)
         {
-            if (collidesFollow == flag)
+            if (collidesFollow)
             {
                 rotationDamping = 10;
             }
