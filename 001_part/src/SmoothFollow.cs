@@ -38,7 +38,7 @@ public class SmoothFollow : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        if (!(UnityEngine.Object)target)
+        if (!target)
         {
             return;
         }
