@@ -67,7 +67,7 @@ public class weaponManager : MonoBehaviour
 
 	public IEnumerator Start()
 	{
-		int num = default(int);
+		int i = default(int);
 		// Waiting one frame lets the other objects finish Awake before the weapons are looked up
 		// by name; a missing or renamed object makes the transform reads below throw.
 		yield return new WaitForSeconds((float)0);
@@ -89,9 +89,9 @@ public class weaponManager : MonoBehaviour
 		playerWeaponsTrans[6] = playerWeapons[6].transform;
 		playerWeaponsTrans[7] = playerWeapons[7].transform;
 		playerWeaponsTrans[8] = playerWeapons[8].transform;
-		for (num = 0; num < 9; num = checked(num + 1))
+		for (i = 0; i < 9; i = checked(i + 1))
 		{
-			playerWeapons[num].SetActiveRecursively(false);
+			playerWeapons[i].SetActiveRecursively(false);
 		}
 		// Relies on playerMWeapon being 1 to 9; a load with no saved "mountedWeapon" reads 0 and
 		// this index becomes -1.
@@ -148,10 +148,10 @@ public class weaponManager : MonoBehaviour
 	/// </summary>
 	public void ChangeWeapon(int weaponIndex)
 	{
-		int num = default(int);
-		for (num = 0; num < 9; num = checked(num + 1))
+		int i = default(int);
+		for (i = 0; i < 9; i = checked(i + 1))
 		{
-			playerWeapons[num].SetActiveRecursively(false);
+			playerWeapons[i].SetActiveRecursively(false);
 		}
 		playerWeapons[checked(weaponIndex - 1)].SetActiveRecursively(true);
 		playerMWeapon = weaponIndex;
