@@ -70,7 +70,7 @@ public class weaponManager : MonoBehaviour
 		int i = default(int);
 		// Waiting one frame lets the other objects finish Awake before the weapons are looked up
 		// by name; a missing or renamed object makes the transform reads below throw.
-		yield return new WaitForSeconds((float)0);
+		yield return new WaitForSeconds(0);
 		playerWeapons[0] = GameObject.Find("9mmP");
 		playerWeapons[1] = GameObject.Find("desertEagleP");
 		playerWeapons[2] = GameObject.Find("flameThrowerP");
