@@ -38,35 +38,31 @@ public class SmoothFollow : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        bool flag = true;
-        if (!(UnityEngine.Object)target)
+        if (!target)
         {
             return;
         }
         // Only yaw is followed. The camera sits distance behind the target along the damped yaw,
         // with height damped separately.
-        float y = target.eulerAngles.y;
-        float num = target.position.y + height;
-        float y2 = transform.eulerAngles.y;
-        float y3 = cachedTransform.position.y;
+        float wantedRotationAngle = target.eulerAngles.y;
+        float wantedHeight = target.position.y + height;
+        float currentRotationAngle = transform.eulerAngles.y;
+        float currentHeight = cachedTransform.position.y;
         // Example: rotationDamping 3 at 60 fps closes 5% of the remaining angle per frame.
-        y2 = Mathf.LerpAngle(y2, y, rotationDamping * Time.deltaTime);
-        y3 = Mathf.Lerp(y3, num, heightDamping * Time.deltaTime);
-        Quaternion quaternion = Quaternion.Euler(0, y2, 0);
+        currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+        Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
         cachedTransform.position = target.position;
-        cachedTransform.position = cachedTransform.position - quaternion * Vector3.forward * distance;
-        float num2 = y3;
-        Vector3 vector = cachedTransform.position;
-        float num3;
-        vector.y = (num3 = num2);
-        Vector3 vector2;
-        cachedTransform.position = (vector2 = vector);
+        cachedTransform.position = cachedTransform.position - currentRotation * Vector3.forward * distance;
+        Vector3 position = cachedTransform.position;
+        position.y = currentHeight;
+        cachedTransform.position = position;
         cachedTransform.LookAt(target);
         // While collides is true, rotationDamping is overwritten every frame after use (10 or 5),
         // so the inspector value applies only for one frame.
         if (collides)
         {
-            if (collidesFollow == flag)
+            if (collidesFollow)
             {
                 rotationDamping = 10;
             }
