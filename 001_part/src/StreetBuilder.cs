@@ -494,9 +494,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         alfbuildingTemp.transform.eulerAngles = streetP.transform.eulerAngles;
                         // Negating z scale mirrors the copy front to back, so it faces the other
                         // way.
-                        float __temp3 = -alfbuildingTemp.transform.localScale.z;
-                        UnityEngine.Vector3 __temp4 = alfbuildingTemp.transform.localScale;
-                        alfbuildingTemp.transform.localScale = new UnityEngine.Vector3(__temp4.x, __temp4.y, __temp3);
+                        UnityEngine.Vector3 scale = alfbuildingTemp.transform.localScale;
+                        scale.z = -scale.z;
+                        alfbuildingTemp.transform.localScale = scale;
                     }
                 }
                 else if (streetBarrageIndex == 2)
@@ -521,9 +521,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         currentBuilding.transform.Rotate((float) 0, (float) 90, (float) 0);
                         UnityEngine.GameObject blfbuildingTemp = ((UnityEngine.GameObject) Instantiate(blfbuilding));
                         blfbuildingTemp.transform.eulerAngles = streetP.transform.eulerAngles;
-                        float __temp7 = -blfbuildingTemp.transform.localScale.z;
-                        UnityEngine.Vector3 __temp8 = blfbuildingTemp.transform.localScale;
-                        blfbuildingTemp.transform.localScale = new UnityEngine.Vector3(__temp8.x, __temp8.y, __temp7);
+                        UnityEngine.Vector3 scale = blfbuildingTemp.transform.localScale;
+                        scale.z = -scale.z;
+                        blfbuildingTemp.transform.localScale = scale;
                         blfbuildingTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
                     }
                 }
@@ -543,9 +543,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         // streetRight2Pos was recorded while the main street was built, so this
                         // copy lands at the main street's "right2".
                         slfbuildingTemp.transform.position = streetRight2Pos;
-                        float __temp11 = -slfbuildingTemp.transform.localScale.z;
-                        UnityEngine.Vector3 __temp12 = slfbuildingTemp.transform.localScale;
-                        slfbuildingTemp.transform.localScale = new UnityEngine.Vector3(__temp12.x, __temp12.y, __temp11);
+                        UnityEngine.Vector3 scale = slfbuildingTemp.transform.localScale;
+                        scale.z = -scale.z;
+                        slfbuildingTemp.transform.localScale = scale;
                         slfbuildingTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
                     }
                 }
@@ -574,9 +574,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp15 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp16 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp16.x, __temp16.y, __temp15);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                         if ((streetP.name == "StreetB"))
                         {
@@ -587,9 +587,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp17 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp18 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp18.x, __temp18.y, __temp17);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                     }
                     else if (streetBarrageIndex == 2)
@@ -602,9 +602,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp19 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp20 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp20.x, __temp20.y, __temp19);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                         if ((streetP.name == "StreetB"))
                         {
@@ -615,9 +615,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp21 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp22 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp22.x, __temp22.y, __temp21);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                     }
                     else if (streetBarrageIndex == 3)
@@ -630,9 +630,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp23 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp24 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp24.x, __temp24.y, __temp23);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                         if ((streetP.name == "StreetB"))
                         {
@@ -643,9 +643,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp25 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp26 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp26.x, __temp26.y, __temp25);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                     }
                     if ((streetP.name == "Street"))
