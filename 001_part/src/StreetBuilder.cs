@@ -508,9 +508,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         allbuildingTemp.transform.eulerAngles = streetP.transform.eulerAngles;
                         allbuildingTemp.transform.Rotate((float) 0, (float) (-90), (float) 0);
                         // The copy is pulled back 2 units in local z from "left2".
-                        float __temp5 = checked(allbuildingTemp.transform.localPosition.z - 2);
-                        UnityEngine.Vector3 __temp6 = allbuildingTemp.transform.localPosition;
-                        allbuildingTemp.transform.localPosition = new UnityEngine.Vector3(__temp6.x, __temp6.y, __temp5);
+                        UnityEngine.Vector3 localPos = allbuildingTemp.transform.localPosition;
+                        localPos.z = checked(localPos.z - 2);
+                        allbuildingTemp.transform.localPosition = localPos;
                     }
                     if ((streetP.name == "StreetB"))
                     {
@@ -536,9 +536,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         bllbuildingTemp.transform.eulerAngles = streetP.transform.eulerAngles;
                         bllbuildingTemp.transform.Rotate((float) 0, (float) (-90), (float) 0);
                         // The copy is pulled back 2 units in local x from "left2".
-                        float __temp9 = checked(bllbuildingTemp.transform.localPosition.x - 2);
-                        UnityEngine.Vector3 __temp10 = bllbuildingTemp.transform.localPosition;
-                        bllbuildingTemp.transform.localPosition = new UnityEngine.Vector3(__temp9, __temp10.y, __temp10.z);
+                        UnityEngine.Vector3 localPos = bllbuildingTemp.transform.localPosition;
+                        localPos.x = checked(localPos.x - 2);
+                        bllbuildingTemp.transform.localPosition = localPos;
                         UnityEngine.GameObject slfbuildingTemp = ((UnityEngine.GameObject) Instantiate(slfbuilding));
                         // streetRight2Pos was recorded while the main street was built, so this
                         // copy lands at the main street's "right2".
@@ -555,9 +555,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                 // left-to-right 100, left1-to-right 154.5 and scale 1, the new scale is 1.5.
                 streetLefttoRight = UnityEngine.Vector3.Distance(streetP.transform.Find("left").position, streetP.transform.Find("right").position);
                 streetLeft1toCBuildingRight = UnityEngine.Vector3.Distance(streetP.transform.Find("left1").position, currentBuilding.transform.Find("right").position);
-                float __temp13 = (streetLeft1toCBuildingRight - 4.5f) / streetLefttoRight * streetP.transform.localScale.x;
-                UnityEngine.Vector3 __temp14 = streetP.transform.localScale;
-                streetP.transform.localScale = new UnityEngine.Vector3(__temp13, __temp14.y, __temp14.z);
+                UnityEngine.Vector3 streetScale = streetP.transform.localScale;
+                streetScale.x = (streetLeft1toCBuildingRight - 4.5f) / streetLefttoRight * streetScale.x;
+                streetP.transform.localScale = streetScale;
                 checked
                 {
                     // y is the index of the last building, so indices 0 to y are in use.
