@@ -293,23 +293,23 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
         crateritem1.transform.eulerAngles = new UnityEngine.Vector3((float) 0, (float) UnityEngine.Random.Range(0, 360), (float) 0);
         // Gives a local x from 9 to 39 for the crater item marker.
         int randomCraterItemX = UnityEngine.Random.Range(9, 40);
-        UnityEngine.Vector3 __temp0 = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
+        UnityEngine.Vector3 craterItemPos = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
         checked
         {
             // Inside this checked block, an integer overflow throws instead of wrapping.
-            this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(randomCraterItemX, __temp0.y, __temp0.z);
+            this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(randomCraterItemX, craterItemPos.y, craterItemPos.z);
             if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
             {
                 // Gives a local z from 60 to 75, on one side of the crater.
                 int randomCraterItemZ = UnityEngine.Random.Range(60, 76);
-                UnityEngine.Vector3 __temp1 = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
-                this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(__temp1.x, __temp1.y, randomCraterItemZ);
+                UnityEngine.Vector3 movedCraterItemPos = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
+                this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(movedCraterItemPos.x, movedCraterItemPos.y, randomCraterItemZ);
             }
             else
             {
                 int randomCraterItemZ = UnityEngine.Random.Range(-60, -76);
-                UnityEngine.Vector3 __temp2 = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
-                this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(__temp2.x, __temp2.y, randomCraterItemZ);
+                UnityEngine.Vector3 movedCraterItemPos = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
+                this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(movedCraterItemPos.x, movedCraterItemPos.y, randomCraterItemZ);
             }
             // The templates are destroyed only after all three streets and the crater have been
             // filled.
@@ -847,8 +847,8 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                     // Float Range includes both ends, so the marker's local z lands anywhere from
                     // -4.5 to 4.5. The item moves with its marker.
                     float randomItemPosZdiff = UnityEngine.Random.Range(-4.5f, 4.5f);
-                    UnityEngine.Vector3 __temp27 = streetP.transform.Find(RuntimeServices.op_Addition("triggerItem", e)).transform.localPosition;
-                    streetP.transform.Find(RuntimeServices.op_Addition("triggerItem", e)).transform.localPosition = new UnityEngine.Vector3(__temp27.x, __temp27.y, randomItemPosZdiff);
+                    UnityEngine.Vector3 itemMarkerPos = streetP.transform.Find(RuntimeServices.op_Addition("triggerItem", e)).transform.localPosition;
+                    streetP.transform.Find(RuntimeServices.op_Addition("triggerItem", e)).transform.localPosition = new UnityEngine.Vector3(itemMarkerPos.x, itemMarkerPos.y, randomItemPosZdiff);
                     streetItemTemp.transform.eulerAngles = new UnityEngine.Vector3((float) 0, (float) UnityEngine.Random.Range(0, 360), (float) 0);
                 }
             }
