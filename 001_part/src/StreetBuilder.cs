@@ -685,7 +685,7 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
             lastBuildingR = ((UnityEngine.GameObject) buildingsTemp[numBuildings]);
             // Reseeding with levelIndex * 2 for every street means the tile removal and car rolls
             // start from the same sequence on all three streets.
-            UnityEngine.Random.seed = checked((int) (this.levelIndex * 2));
+            UnityEngine.Random.seed = checked(this.levelIndex * 2);
             int buildingOrTile = 0;
             // Each of tiles 1 to 12 has an even chance of being removed. Both children "street{e}"
             // and "streetP{e}" must exist, or Find returns null and gameObject throws.
