@@ -87,8 +87,7 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
     {
         // The first run has no saved key, so the level index is stored as 1 and the field keeps
         // its default of 1.
-        bool haveLevelIndex = true;
-        if (PlayerPrefs.HasKey("Level Index") == haveLevelIndex)
+        if (PlayerPrefs.HasKey("Level Index"))
             LoadStreetBuilderState();
         else
             PlayerPrefs.SetInt("Level Index", 1);
