@@ -40,8 +40,7 @@ public class shadow : MonoBehaviour
 			Vector3 _g1 = myTransform.position;
 			// Keeps the shadow at a fixed height of 0.8 whatever the owner's height.
 			_g1.y = groundY;
-			Vector3 _g2;
-			myTransform.position = _g2 = _g1;
+			myTransform.position = _g1;
 		}
 	}
 
