@@ -37,10 +37,10 @@ public class shadow : MonoBehaviour
 		{
 			myTransform.position = myParentTransform.position;	//makes the top piece of the shadow keep up
 			var groundY = 0.8f;
-			Vector3 _g1 = myTransform.position;
+			Vector3 groundedPos = myTransform.position;
 			// Keeps the shadow at a fixed height of 0.8 whatever the owner's height.
-			_g1.y = groundY;
-			myTransform.position = _g1;
+			groundedPos.y = groundY;
+			myTransform.position = groundedPos;
 		}
 	}
 
