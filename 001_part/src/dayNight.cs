@@ -1,9 +1,5 @@
-using System;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 
 /* This script makes changes to the environment to enhance performance whilst creating the best/relevant */
 /* atmosphere. */
