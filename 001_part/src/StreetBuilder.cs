@@ -87,8 +87,7 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
     {
         // The first run has no saved key, so the level index is stored as 1 and the field keeps
         // its default of 1.
-        bool haveLevelIndex = true;
-        if (PlayerPrefs.HasKey("Level Index") == haveLevelIndex)
+        if (PlayerPrefs.HasKey("Level Index"))
             LoadStreetBuilderState();
         else
             PlayerPrefs.SetInt("Level Index", 1);
@@ -293,23 +292,23 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
         crateritem1.transform.eulerAngles = new UnityEngine.Vector3((float) 0, (float) UnityEngine.Random.Range(0, 360), (float) 0);
         // Gives a local x from 9 to 39 for the crater item marker.
         int randomCraterItemX = UnityEngine.Random.Range(9, 40);
-        UnityEngine.Vector3 __temp0 = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
+        UnityEngine.Vector3 craterItemPos = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
         checked
         {
             // Inside this checked block, an integer overflow throws instead of wrapping.
-            this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(randomCraterItemX, __temp0.y, __temp0.z);
+            this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(randomCraterItemX, craterItemPos.y, craterItemPos.z);
             if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
             {
                 // Gives a local z from 60 to 75, on one side of the crater.
                 int randomCraterItemZ = UnityEngine.Random.Range(60, 76);
-                UnityEngine.Vector3 __temp1 = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
-                this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(__temp1.x, __temp1.y, randomCraterItemZ);
+                UnityEngine.Vector3 movedCraterItemPos = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
+                this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(movedCraterItemPos.x, movedCraterItemPos.y, randomCraterItemZ);
             }
             else
             {
                 int randomCraterItemZ = UnityEngine.Random.Range(-60, -76);
-                UnityEngine.Vector3 __temp2 = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
-                this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(__temp2.x, __temp2.y, randomCraterItemZ);
+                UnityEngine.Vector3 movedCraterItemPos = this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition;
+                this.intersectCrater1.transform.Find("streetCraterItem1").transform.localPosition = new UnityEngine.Vector3(movedCraterItemPos.x, movedCraterItemPos.y, randomCraterItemZ);
             }
             // The templates are destroyed only after all three streets and the crater have been
             // filled.
@@ -494,9 +493,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         alfbuildingTemp.transform.eulerAngles = streetP.transform.eulerAngles;
                         // Negating z scale mirrors the copy front to back, so it faces the other
                         // way.
-                        float __temp3 = -alfbuildingTemp.transform.localScale.z;
-                        UnityEngine.Vector3 __temp4 = alfbuildingTemp.transform.localScale;
-                        alfbuildingTemp.transform.localScale = new UnityEngine.Vector3(__temp4.x, __temp4.y, __temp3);
+                        UnityEngine.Vector3 scale = alfbuildingTemp.transform.localScale;
+                        scale.z = -scale.z;
+                        alfbuildingTemp.transform.localScale = scale;
                     }
                 }
                 else if (streetBarrageIndex == 2)
@@ -508,9 +507,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         allbuildingTemp.transform.eulerAngles = streetP.transform.eulerAngles;
                         allbuildingTemp.transform.Rotate((float) 0, (float) (-90), (float) 0);
                         // The copy is pulled back 2 units in local z from "left2".
-                        float __temp5 = checked(allbuildingTemp.transform.localPosition.z - 2);
-                        UnityEngine.Vector3 __temp6 = allbuildingTemp.transform.localPosition;
-                        allbuildingTemp.transform.localPosition = new UnityEngine.Vector3(__temp6.x, __temp6.y, __temp5);
+                        UnityEngine.Vector3 localPos = allbuildingTemp.transform.localPosition;
+                        localPos.z = checked(localPos.z - 2);
+                        allbuildingTemp.transform.localPosition = localPos;
                     }
                     if ((streetP.name == "StreetB"))
                     {
@@ -521,9 +520,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         currentBuilding.transform.Rotate((float) 0, (float) 90, (float) 0);
                         UnityEngine.GameObject blfbuildingTemp = ((UnityEngine.GameObject) Instantiate(blfbuilding));
                         blfbuildingTemp.transform.eulerAngles = streetP.transform.eulerAngles;
-                        float __temp7 = -blfbuildingTemp.transform.localScale.z;
-                        UnityEngine.Vector3 __temp8 = blfbuildingTemp.transform.localScale;
-                        blfbuildingTemp.transform.localScale = new UnityEngine.Vector3(__temp8.x, __temp8.y, __temp7);
+                        UnityEngine.Vector3 scale = blfbuildingTemp.transform.localScale;
+                        scale.z = -scale.z;
+                        blfbuildingTemp.transform.localScale = scale;
                         blfbuildingTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
                     }
                 }
@@ -536,16 +535,16 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                         bllbuildingTemp.transform.eulerAngles = streetP.transform.eulerAngles;
                         bllbuildingTemp.transform.Rotate((float) 0, (float) (-90), (float) 0);
                         // The copy is pulled back 2 units in local x from "left2".
-                        float __temp9 = checked(bllbuildingTemp.transform.localPosition.x - 2);
-                        UnityEngine.Vector3 __temp10 = bllbuildingTemp.transform.localPosition;
-                        bllbuildingTemp.transform.localPosition = new UnityEngine.Vector3(__temp9, __temp10.y, __temp10.z);
+                        UnityEngine.Vector3 localPos = bllbuildingTemp.transform.localPosition;
+                        localPos.x = checked(localPos.x - 2);
+                        bllbuildingTemp.transform.localPosition = localPos;
                         UnityEngine.GameObject slfbuildingTemp = ((UnityEngine.GameObject) Instantiate(slfbuilding));
                         // streetRight2Pos was recorded while the main street was built, so this
                         // copy lands at the main street's "right2".
                         slfbuildingTemp.transform.position = streetRight2Pos;
-                        float __temp11 = -slfbuildingTemp.transform.localScale.z;
-                        UnityEngine.Vector3 __temp12 = slfbuildingTemp.transform.localScale;
-                        slfbuildingTemp.transform.localScale = new UnityEngine.Vector3(__temp12.x, __temp12.y, __temp11);
+                        UnityEngine.Vector3 scale = slfbuildingTemp.transform.localScale;
+                        scale.z = -scale.z;
+                        slfbuildingTemp.transform.localScale = scale;
                         slfbuildingTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
                     }
                 }
@@ -555,9 +554,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                 // left-to-right 100, left1-to-right 154.5 and scale 1, the new scale is 1.5.
                 streetLefttoRight = UnityEngine.Vector3.Distance(streetP.transform.Find("left").position, streetP.transform.Find("right").position);
                 streetLeft1toCBuildingRight = UnityEngine.Vector3.Distance(streetP.transform.Find("left1").position, currentBuilding.transform.Find("right").position);
-                float __temp13 = (streetLeft1toCBuildingRight - 4.5f) / streetLefttoRight * streetP.transform.localScale.x;
-                UnityEngine.Vector3 __temp14 = streetP.transform.localScale;
-                streetP.transform.localScale = new UnityEngine.Vector3(__temp13, __temp14.y, __temp14.z);
+                UnityEngine.Vector3 streetScale = streetP.transform.localScale;
+                streetScale.x = (streetLeft1toCBuildingRight - 4.5f) / streetLefttoRight * streetScale.x;
+                streetP.transform.localScale = streetScale;
                 checked
                 {
                     // y is the index of the last building, so indices 0 to y are in use.
@@ -574,9 +573,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp15 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp16 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp16.x, __temp16.y, __temp15);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                         if ((streetP.name == "StreetB"))
                         {
@@ -587,9 +586,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp17 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp18 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp18.x, __temp18.y, __temp17);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                     }
                     else if (streetBarrageIndex == 2)
@@ -602,9 +601,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp19 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp20 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp20.x, __temp20.y, __temp19);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                         if ((streetP.name == "StreetB"))
                         {
@@ -615,9 +614,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp21 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp22 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp22.x, __temp22.y, __temp21);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                     }
                     else if (streetBarrageIndex == 3)
@@ -630,9 +629,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp23 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp24 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp24.x, __temp24.y, __temp23);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                         if ((streetP.name == "StreetB"))
                         {
@@ -643,9 +642,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                             UnityEngine.GameObject buildingFlipTemp = ((UnityEngine.GameObject) Instantiate((UnityEngine.Object) buildings[0]));
                             buildingFlipTemp.transform.position = streetP.transform.Find("right2").position;
                             buildingFlipTemp.transform.Rotate((float) 0, (float) 90, (float) 0);
-                            float __temp25 = -buildingFlipTemp.transform.localScale.z;
-                            UnityEngine.Vector3 __temp26 = buildingFlipTemp.transform.localScale;
-                            buildingFlipTemp.transform.localScale = new UnityEngine.Vector3(__temp26.x, __temp26.y, __temp25);
+                            UnityEngine.Vector3 scale = buildingFlipTemp.transform.localScale;
+                            scale.z = -scale.z;
+                            buildingFlipTemp.transform.localScale = scale;
                         }
                     }
                     if ((streetP.name == "Street"))
@@ -685,7 +684,7 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
             lastBuildingR = ((UnityEngine.GameObject) buildingsTemp[numBuildings]);
             // Reseeding with levelIndex * 2 for every street means the tile removal and car rolls
             // start from the same sequence on all three streets.
-            UnityEngine.Random.seed = checked((int) (this.levelIndex * 2));
+            UnityEngine.Random.seed = checked(this.levelIndex * 2);
             int buildingOrTile = 0;
             // Each of tiles 1 to 12 has an even chance of being removed. Both children "street{e}"
             // and "streetP{e}" must exist, or Find returns null and gameObject throws.
@@ -847,8 +846,8 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
                     // Float Range includes both ends, so the marker's local z lands anywhere from
                     // -4.5 to 4.5. The item moves with its marker.
                     float randomItemPosZdiff = UnityEngine.Random.Range(-4.5f, 4.5f);
-                    UnityEngine.Vector3 __temp27 = streetP.transform.Find(RuntimeServices.op_Addition("triggerItem", e)).transform.localPosition;
-                    streetP.transform.Find(RuntimeServices.op_Addition("triggerItem", e)).transform.localPosition = new UnityEngine.Vector3(__temp27.x, __temp27.y, randomItemPosZdiff);
+                    UnityEngine.Vector3 itemMarkerPos = streetP.transform.Find(RuntimeServices.op_Addition("triggerItem", e)).transform.localPosition;
+                    streetP.transform.Find(RuntimeServices.op_Addition("triggerItem", e)).transform.localPosition = new UnityEngine.Vector3(itemMarkerPos.x, itemMarkerPos.y, randomItemPosZdiff);
                     streetItemTemp.transform.eulerAngles = new UnityEngine.Vector3((float) 0, (float) UnityEngine.Random.Range(0, 360), (float) 0);
                 }
             }
