@@ -24,31 +24,31 @@ public class LevelScoresManager : MonoBehaviour
         // empty strings.
         if (PlayerPrefs.HasKey("Auto Upload") && PlayerPrefs.GetInt("Auto Upload") != 0)
         {
-            string text = string.Empty;
+            string profileName = string.Empty;
             if (PlayerPrefs.HasKey("Profile Name"))
             {
-                text = PlayerPrefs.GetString("Profile Name");
+                profileName = PlayerPrefs.GetString("Profile Name");
             }
-            string text2 = string.Empty;
+            string profileEmail = string.Empty;
             if (PlayerPrefs.HasKey("Profile Email"))
             {
-                text2 = PlayerPrefs.GetString("Profile Email");
+                profileEmail = PlayerPrefs.GetString("Profile Email");
             }
-            string text3 = string.Empty;
+            string profileZip = string.Empty;
             if (PlayerPrefs.HasKey("Profile Zip"))
             {
-                text3 = PlayerPrefs.GetString("Profile Zip");
+                profileZip = PlayerPrefs.GetString("Profile Zip");
             }
             // Days default to 1 and the other totals to 0 when their keys are missing.
-            int num = PlayerPrefs.GetInt("Total Days Survived", 1);
-            int num2 = PlayerPrefs.GetInt("Boss Kill Count", 0);
-            int num3 = PlayerPrefs.GetInt("Zombie Kill Count", 0);
-            int num4 = PlayerPrefs.GetInt("Total Money Earned", 0);
+            int totalDaysSurvived = PlayerPrefs.GetInt("Total Days Survived", 1);
+            int bossKillCount = PlayerPrefs.GetInt("Boss Kill Count", 0);
+            int zombieKillCount = PlayerPrefs.GetInt("Zombie Kill Count", 0);
+            int totalMoneyEarned = PlayerPrefs.GetInt("Total Money Earned", 0);
             // Nothing is submitted while cheats are on.
             if (!CheatManager.IsCheatOn())
             {
                 // Names and values pair up by index, so both arrays must keep the same order.
-                webController.StartCoroutine_Auto(webController.SubmitHighScore(text, text2, text3, new string[]
+                webController.StartCoroutine_Auto(webController.SubmitHighScore(profileName, profileEmail, profileZip, new string[]
 				{
 					"totalDaysSurvived",
 					"bossKillCount",
@@ -56,32 +56,32 @@ public class LevelScoresManager : MonoBehaviour
 					"totalMoneyEarned"
 				}, new string[]
 				{
-					num.ToString(),
-					num2.ToString(),
-					num3.ToString(),
-					num4.ToString()
+					totalDaysSurvived.ToString(),
+					bossKillCount.ToString(),
+					zombieKillCount.ToString(),
+					totalMoneyEarned.ToString()
 				}));
                 // The same totals also go to the host page, where days and money use different
                 // stat names from the form above.
                 Application.ExternalCall("kongregate.stats.submit", new object[]
 				{
 					"daysSurvived",
-					num
+					totalDaysSurvived
 				});
                 Application.ExternalCall("kongregate.stats.submit", new object[]
 				{
 					"bossKillCount",
-					num2
+					bossKillCount
 				});
                 Application.ExternalCall("kongregate.stats.submit", new object[]
 				{
 					"zombieKillCount",
-					num3
+					zombieKillCount
 				});
                 Application.ExternalCall("kongregate.stats.submit", new object[]
 				{
 					"totalMoney",
-					num4
+					totalMoneyEarned
 				});
             }
         }
