@@ -6,10 +6,10 @@ public class AutoUploadTextController : MonoBehaviour
 {
     public virtual void Awake()
     {
-        bool flag = false;
+        bool autoUploadOn = false;
         if (PlayerPrefs.HasKey("Auto Upload"))
         {
-            flag = (PlayerPrefs.GetInt("Auto Upload") == 1);
+            autoUploadOn = (PlayerPrefs.GetInt("Auto Upload") == 1);
         }
         else
         {
@@ -17,14 +17,14 @@ public class AutoUploadTextController : MonoBehaviour
             // is set first.
             Application.LoadLevel(16);
         }
-        GUIText gUIText = (GUIText)GetComponent(typeof(GUIText));
-        if (flag)
+        GUIText autoUploadText = (GUIText)GetComponent(typeof(GUIText));
+        if (autoUploadOn)
         {
-            gUIText.text = "Auto Upload On";
+            autoUploadText.text = "Auto Upload On";
         }
         else
         {
-            gUIText.text = "Auto Upload Off";
+            autoUploadText.text = "Auto Upload Off";
         }
     }
 
