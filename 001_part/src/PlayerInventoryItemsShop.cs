@@ -206,13 +206,13 @@ public class PlayerInventoryItemsShop : MonoBehaviour
 	/// </summary>
 	public virtual void BackItem()
 	{
-		int num = 0;
-		while (num < itemsArray.Length)
+		int i = 0;
+		while (i < itemsArray.Length)
 		{
-			Vector3 localPosition = itemsArray[num].transform.localPosition;
+			Vector3 localPosition = itemsArray[i].transform.localPosition;
 			localPosition.y = 1001;
-			itemsArray[num].transform.localPosition = localPosition;
-			num++;
+			itemsArray[i].transform.localPosition = localPosition;
+			i++;
 		}
 		BackInArrayOrdering();
 		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
@@ -223,13 +223,13 @@ public class PlayerInventoryItemsShop : MonoBehaviour
 
 	public virtual void NextItem()
 	{
-		int num = 0;
-		while (num < itemsArray.Length)
+		int i = 0;
+		while (i < itemsArray.Length)
 		{
-			Vector3 localPosition = itemsArray[num].transform.localPosition;
+			Vector3 localPosition = itemsArray[i].transform.localPosition;
 			localPosition.y = 1001;
-			itemsArray[num].transform.localPosition = localPosition;
-			num++;
+			itemsArray[i].transform.localPosition = localPosition;
+			i++;
 		}
 		NextInArrayOrdering();
 		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
@@ -537,20 +537,20 @@ public class PlayerInventoryItemsShop : MonoBehaviour
 		else
 		{
 			playerMoney = 0;
-			int num = 0;
-			while (num < 9)
+			int ammoIndex = 0;
+			while (ammoIndex < 9)
 			{
-				playerWeaponsAmmoCount[num] = 0;
-				num++;
+				playerWeaponsAmmoCount[ammoIndex] = 0;
+				ammoIndex++;
 			}
 		}
-		int num2 = 0;
-		while (num2 < itemsArray.Length)
+		int i = 0;
+		while (i < itemsArray.Length)
 		{
-			Vector3 localPosition = itemsArray[num2].transform.localPosition;
+			Vector3 localPosition = itemsArray[i].transform.localPosition;
 			localPosition.y = 1001;
-			itemsArray[num2].transform.localPosition = localPosition;
-			num2++;
+			itemsArray[i].transform.localPosition = localPosition;
+			i++;
 		}
 		// The first shown entry is always slot 0, matching the index set below.
 		Vector3 localPosition2 = itemsArray[0].transform.localPosition;
