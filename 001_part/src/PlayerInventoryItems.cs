@@ -568,13 +568,13 @@ public class PlayerInventoryItems : MonoBehaviour
 	public virtual void SetItemsToDefaultSettings()
 	{
 		// First every slot is hidden, locked and emptied. Then the starting set below is granted.
-		for (int num = 0; num < itemsArray.Length; num = checked(num + 1))
+		for (int i = 0; i < itemsArray.Length; i = checked(i + 1))
 		{
-			Vector3 localPosition = itemsArray[num].transform.localPosition;
+			Vector3 localPosition = itemsArray[i].transform.localPosition;
 			localPosition.y = 1001;
-			itemsArray[num].transform.localPosition = localPosition;
-			itemsUnlocked[num] = 0;
-			itemsItemArray[num].quantity = 0;
+			itemsArray[i].transform.localPosition = localPosition;
+			itemsUnlocked[i] = 0;
+			itemsItemArray[i].quantity = 0;
 		}
 		// The starting set is slots 0 and 1 with 2 units each, gun slot 3 with 1, and slot 12 with
 		// 2. Slot 2 starts locked.
