@@ -234,9 +234,9 @@ public class PlayerInventoryItems : MonoBehaviour
 		{
 			BackInArrayOrdering();
 		}
-		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[itemsArrayIndex].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[itemsArrayIndex].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[itemsArrayIndex].transform.localPosition = selectedPosition;
 		inventoryEquipUseErrorText.text = string.Empty;
 	}
 	public virtual void NextItem()
@@ -253,9 +253,9 @@ public class PlayerInventoryItems : MonoBehaviour
 		{
 			NextInArrayOrdering();
 		}
-		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[itemsArrayIndex].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[itemsArrayIndex].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[itemsArrayIndex].transform.localPosition = selectedPosition;
 		inventoryEquipUseErrorText.text = string.Empty;
 	}
 	/// <summary>
@@ -466,9 +466,9 @@ public class PlayerInventoryItems : MonoBehaviour
 			localPosition.y = 1001;
 			itemsArray[i].transform.localPosition = localPosition;
 		}
-		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[itemsArrayIndex].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[itemsArrayIndex].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[itemsArrayIndex].transform.localPosition = selectedPosition;
 		// Only the keys for slot 0 are tested. Any other missing Qt or Uk key is read by GetInt as
 		// 0.
 		if (PlayerPrefs.HasKey("itemsQt0") && PlayerPrefs.HasKey("itemsUk0"))
@@ -586,9 +586,9 @@ public class PlayerInventoryItems : MonoBehaviour
 		itemsItemArray[3].quantity = 1;
 		itemsUnlocked[12] = 1;
 		itemsItemArray[12].quantity = 2;
-		Vector3 localPosition2 = itemsArray[3].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[3].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[3].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[3].transform.localPosition = selectedPosition;
 		itemsArrayIndex = 3;
 	}
 	public virtual void CheckForCheats()

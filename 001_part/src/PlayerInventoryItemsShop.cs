@@ -215,9 +215,9 @@ public class PlayerInventoryItemsShop : MonoBehaviour
 			i++;
 		}
 		BackInArrayOrdering();
-		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[itemsArrayIndex].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[itemsArrayIndex].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[itemsArrayIndex].transform.localPosition = selectedPosition;
 		inventoryEquipUseErrorText.text = string.Empty;
 	}
 
@@ -232,9 +232,9 @@ public class PlayerInventoryItemsShop : MonoBehaviour
 			i++;
 		}
 		NextInArrayOrdering();
-		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[itemsArrayIndex].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[itemsArrayIndex].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[itemsArrayIndex].transform.localPosition = selectedPosition;
 		inventoryEquipUseErrorText.text = string.Empty;
 	}
 
@@ -553,9 +553,9 @@ public class PlayerInventoryItemsShop : MonoBehaviour
 			i++;
 		}
 		// The first shown entry is always slot 0, matching the index set below.
-		Vector3 localPosition2 = itemsArray[0].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[0].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[0].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[0].transform.localPosition = selectedPosition;
 		itemsArrayIndex = 0;
 	}
 
