@@ -30,7 +30,7 @@ public class CheatManager : UnityEngine.MonoBehaviour {
 		cheatText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(cheatText.text, "Activating the cheat again, will toggle it OFF.\n");
 		cheatText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(cheatText.text, "Your high scores will not be recorded if any\n");
 		cheatText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(cheatText.text, "cheat is On. Turn them all Off to get High Scores!");
-		audioSource = ((UnityEngine.Component)this).audio;
+		audioSource = audio;
 		// Demo mode is read once here; a later change to "demoMode" is not seen until the next
 		// Awake.
 		if (!isDemo) {
@@ -58,12 +58,12 @@ public class CheatManager : UnityEngine.MonoBehaviour {
 	}
 	
 	public virtual void OnGUI () {
-		myCheat = UnityEngine.GUI.TextArea(new UnityEngine.Rect((float)300, (float)260, (float)300, (float)30), myCheat);
+		myCheat = UnityEngine.GUI.TextArea(new UnityEngine.Rect(300, 260, 300, 30), myCheat);
 		// Either Return or a newline typed into the area submits; empty input is ignored.
 		if (myCheat != string.Empty) if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Return) || myCheat.Contains("\n")) {
 			// The newline is dropped wherever the cursor put it. Example: "iamgod\n" becomes "iamgod".
 			if (myCheat.Contains("\n")) myCheat = myCheat.Replace("\n", string.Empty);
-			UnityEngine.Debug.Log((object)Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("[", myCheat), "]"));
+			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("[", myCheat), "]"));
 			ToggleCheat(myCheat);
 			// Cleared after every submission, so the next code starts from an empty box.
 			myCheat = string.Empty;
