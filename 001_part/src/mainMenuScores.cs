@@ -49,53 +49,53 @@ public class MainMenuScores : UnityEngine.MonoBehaviour {
 		// shows level 1, not 0.
 		if (UnityEngine.PlayerPrefs.HasKey("totalExpEarned")) {
 			myExp.text = string.Empty;
-			myExp.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myExp.text, (object)UnityEngine.PlayerPrefs.GetInt("totalExpEarned"));
+			myExp.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myExp.text, UnityEngine.PlayerPrefs.GetInt("totalExpEarned"));
 		} else {
 			UnityEngine.PlayerPrefs.SetInt("totalExpEarned", 0);
 			myExp.text = string.Empty;
-			myExp.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myExp.text, (object)UnityEngine.PlayerPrefs.GetInt("totalExpEarned"));
+			myExp.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myExp.text, UnityEngine.PlayerPrefs.GetInt("totalExpEarned"));
 		}
 		if (UnityEngine.PlayerPrefs.HasKey("maxLevelReached")) {
 			myLevel.text = string.Empty;
-			myLevel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myLevel.text, (object)UnityEngine.PlayerPrefs.GetInt("maxLevelReached"));
+			myLevel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myLevel.text, UnityEngine.PlayerPrefs.GetInt("maxLevelReached"));
 		} else {
 			UnityEngine.PlayerPrefs.SetInt("maxLevelReached", 1);
 			myLevel.text = string.Empty;
-			myLevel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myLevel.text, (object)UnityEngine.PlayerPrefs.GetInt("maxLevelReached"));
+			myLevel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myLevel.text, UnityEngine.PlayerPrefs.GetInt("maxLevelReached"));
 		}
 		if (UnityEngine.PlayerPrefs.HasKey("maxMoneyEarned")) {
 			myMoney.text = string.Empty;
-			myMoney.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myMoney.text, (object)UnityEngine.PlayerPrefs.GetInt("maxMoneyEarned"));
+			myMoney.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myMoney.text, UnityEngine.PlayerPrefs.GetInt("maxMoneyEarned"));
 		} else {
 			UnityEngine.PlayerPrefs.SetInt("maxMoneyEarned", 0);
 			myMoney.text = string.Empty;
-			myMoney.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myMoney.text, (object)UnityEngine.PlayerPrefs.GetInt("maxMoneyEarned"));
+			myMoney.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myMoney.text, UnityEngine.PlayerPrefs.GetInt("maxMoneyEarned"));
 		}
 		if (UnityEngine.PlayerPrefs.HasKey("maxZombieKilled")) {
 			myZBKilled.text = string.Empty;
-			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, (object)UnityEngine.PlayerPrefs.GetInt("maxZombieKilled"));
+			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, UnityEngine.PlayerPrefs.GetInt("maxZombieKilled"));
 		} else {
 			UnityEngine.PlayerPrefs.SetInt("maxZombieKilled", 0);
 			myZBKilled.text = string.Empty;
-			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, (object)UnityEngine.PlayerPrefs.GetInt("maxZombieKilled"));
+			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, UnityEngine.PlayerPrefs.GetInt("maxZombieKilled"));
 		}
 		// The boss count is appended to the zombie text, giving for example "12 / 3". It must run
 		// after the zombie text is set.
 		if (UnityEngine.PlayerPrefs.HasKey("maxBossKilled")) {
 			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, " / ");
-			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, (object)UnityEngine.PlayerPrefs.GetInt("maxBossKilled"));
+			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, UnityEngine.PlayerPrefs.GetInt("maxBossKilled"));
 		} else {
 			UnityEngine.PlayerPrefs.SetInt("maxBossKilled", 0);
 			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, " / ");
-			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, (object)UnityEngine.PlayerPrefs.GetInt("maxBossKilled"));
+			myZBKilled.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myZBKilled.text, UnityEngine.PlayerPrefs.GetInt("maxBossKilled"));
 		}
 		if (UnityEngine.PlayerPrefs.HasKey("worldRanking")) {
 			myWRanking.text = string.Empty;
-			myWRanking.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myWRanking.text, (object)UnityEngine.PlayerPrefs.GetInt("worldRanking"));
+			myWRanking.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myWRanking.text, UnityEngine.PlayerPrefs.GetInt("worldRanking"));
 		} else {
 			UnityEngine.PlayerPrefs.SetInt("worldRanking", 1);
 			myWRanking.text = string.Empty;
-			myWRanking.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myWRanking.text, (object)UnityEngine.PlayerPrefs.GetInt("worldRanking"));
+			myWRanking.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(myWRanking.text, UnityEngine.PlayerPrefs.GetInt("worldRanking"));
 		}
 	}
 	
