@@ -234,9 +234,9 @@ public class PlayerInventoryItems : MonoBehaviour
 		{
 			BackInArrayOrdering();
 		}
-		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[itemsArrayIndex].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[itemsArrayIndex].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[itemsArrayIndex].transform.localPosition = selectedPosition;
 		inventoryEquipUseErrorText.text = string.Empty;
 	}
 	public virtual void NextItem()
@@ -253,9 +253,9 @@ public class PlayerInventoryItems : MonoBehaviour
 		{
 			NextInArrayOrdering();
 		}
-		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[itemsArrayIndex].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[itemsArrayIndex].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[itemsArrayIndex].transform.localPosition = selectedPosition;
 		inventoryEquipUseErrorText.text = string.Empty;
 	}
 	/// <summary>
@@ -466,9 +466,9 @@ public class PlayerInventoryItems : MonoBehaviour
 			localPosition.y = 1001;
 			itemsArray[i].transform.localPosition = localPosition;
 		}
-		Vector3 localPosition2 = itemsArray[itemsArrayIndex].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[itemsArrayIndex].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[itemsArrayIndex].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[itemsArrayIndex].transform.localPosition = selectedPosition;
 		// Only the keys for slot 0 are tested. Any other missing Qt or Uk key is read by GetInt as
 		// 0.
 		if (PlayerPrefs.HasKey("itemsQt0") && PlayerPrefs.HasKey("itemsUk0"))
@@ -568,13 +568,13 @@ public class PlayerInventoryItems : MonoBehaviour
 	public virtual void SetItemsToDefaultSettings()
 	{
 		// First every slot is hidden, locked and emptied. Then the starting set below is granted.
-		for (int num = 0; num < itemsArray.Length; num = checked(num + 1))
+		for (int i = 0; i < itemsArray.Length; i = checked(i + 1))
 		{
-			Vector3 localPosition = itemsArray[num].transform.localPosition;
+			Vector3 localPosition = itemsArray[i].transform.localPosition;
 			localPosition.y = 1001;
-			itemsArray[num].transform.localPosition = localPosition;
-			itemsUnlocked[num] = 0;
-			itemsItemArray[num].quantity = 0;
+			itemsArray[i].transform.localPosition = localPosition;
+			itemsUnlocked[i] = 0;
+			itemsItemArray[i].quantity = 0;
 		}
 		// The starting set is slots 0 and 1 with 2 units each, gun slot 3 with 1, and slot 12 with
 		// 2. Slot 2 starts locked.
@@ -586,9 +586,9 @@ public class PlayerInventoryItems : MonoBehaviour
 		itemsItemArray[3].quantity = 1;
 		itemsUnlocked[12] = 1;
 		itemsItemArray[12].quantity = 2;
-		Vector3 localPosition2 = itemsArray[3].transform.localPosition;
-		localPosition2.y = -70;
-		itemsArray[3].transform.localPosition = localPosition2;
+		Vector3 selectedPosition = itemsArray[3].transform.localPosition;
+		selectedPosition.y = -70;
+		itemsArray[3].transform.localPosition = selectedPosition;
 		itemsArrayIndex = 3;
 	}
 	public virtual void CheckForCheats()
