@@ -1,4 +1,3 @@
-using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
 
