@@ -83,27 +83,27 @@ public class StartSkrollin : MonoBehaviour
         {
             GUI.DrawTexture(backgroundWindowRect, backGroundTexture);
         }
-        GUIStyle gUIStyle = new GUIStyle();
+        GUIStyle thumbStyle = new GUIStyle();
         // CreateWindow draws the label offset by scrollVector; a more negative value shows text
         // further down.
         createdWindow = GUI.Window(0, windowRect, new GUI.WindowFunction(this.CreateWindow), string.Empty);
         if (izSkrollin)
         {
-            gUIStyle.normal.background = iconVector;
+            thumbStyle.normal.background = iconVector;
             // Maps the scroll offset onto the window height less the 25 px thumb. Example:
             // scrollMin 1000, height 325 gives a divisor of 1000/300, so scrollVector -500 puts
             // the thumb 150 px below the window top.
-            Vector2 vector = new Vector2(windowRect.x + windowRect.width - 13, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25)));
+            Vector2 thumbPosition = new Vector2(windowRect.x + windowRect.width - 13, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25)));
             // Keep the thumb between the top of the window and 25 px above its bottom.
-            if (!(vector.y >= scrollMax + windowRect.y))
+            if (!(thumbPosition.y >= scrollMax + windowRect.y))
             {
-                vector.y = scrollMax + windowRect.y;
+                thumbPosition.y = scrollMax + windowRect.y;
             }
-            if (!(vector.y <= windowRect.y + windowRect.height - 25))
+            if (!(thumbPosition.y <= windowRect.y + windowRect.height - 25))
             {
-                vector.y = windowRect.y + windowRect.height - 25;
+                thumbPosition.y = windowRect.y + windowRect.height - 25;
             }
-            GUI.Button(new Rect(vector.x, vector.y, 12, 25), string.Empty, gUIStyle);
+            GUI.Button(new Rect(thumbPosition.x, thumbPosition.y, 12, 25), string.Empty, thumbStyle);
         }
     }
 
@@ -116,7 +116,7 @@ public class StartSkrollin : MonoBehaviour
     {
         if (hazSkrollin)
         {
-            float num = scrollVector;
+            float previousScrollVector = scrollVector;
             resistance = 1f;
             marginPressure = 0;
             // Past either end, resistance falls linearly from 1 to 0 across scrollMargin, and
@@ -162,7 +162,7 @@ public class StartSkrollin : MonoBehaviour
             }
             // The thumb is shown only while touching or when the text moved more than 0.01 this
             // frame.
-            if (Input.touchCount > 0 || !(Mathf.Abs(num - scrollVector) <= 0.01f))
+            if (Input.touchCount > 0 || !(Mathf.Abs(previousScrollVector - scrollVector) <= 0.01f))
             {
                 izSkrollin = true;
             }
