@@ -137,8 +137,7 @@ public class StartSkrollin : MonoBehaviour
                 UnityEngine.Touch touch = Input.GetTouch(0);
                 if (IsThumbInsideBounds(touch.position, windowRect) && touch.phase == TouchPhase.Moved)
                 {
-                    float y = touch.deltaPosition.y;
-                    deltaY = y * touchSpeed * resistance;
+                    deltaY = touch.deltaPosition.y * touchSpeed * resistance;
                     // The clamp lets the text overshoot each end by scrollMargin; marginPressure
                     // then springs it back while untouched.
                     scrollVector = Mathf.Clamp(scrollVector + deltaY, -(scrollMin + scrollMargin), scrollMax + scrollMargin);
