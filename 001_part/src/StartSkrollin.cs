@@ -71,7 +71,7 @@ public class StartSkrollin : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        if ((UnityEngine.Object)gSkin)
+        if (gSkin)
         {
             GUI.skin = gSkin;
         }

@@ -12,11 +12,11 @@ public class DestroyMainMenuTheme : UnityEngine.MonoBehaviour {
 	public virtual void Awake () {
 		if (destroyBgm) {
 			// Looked up by name; renaming the music objects elsewhere breaks this match.
-			if ((UnityEngine.Object)UnityEngine.GameObject.Find("bgm") != (UnityEngine.Object)null) {
-				UnityEngine.Object.Destroy((UnityEngine.Object)UnityEngine.GameObject.Find("bgm"));
+			if (UnityEngine.GameObject.Find("bgm") != null) {
+				UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("bgm"));
 			}
-			if ((UnityEngine.Object)UnityEngine.GameObject.Find("bgmMainMenu") != (UnityEngine.Object)null) {
-				UnityEngine.Object.Destroy((UnityEngine.Object)UnityEngine.GameObject.Find("bgmMainMenu"));
+			if (UnityEngine.GameObject.Find("bgmMainMenu") != null) {
+				UnityEngine.Object.Destroy(UnityEngine.GameObject.Find("bgmMainMenu"));
 			}
 		}
 	}

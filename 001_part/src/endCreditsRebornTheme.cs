@@ -10,9 +10,9 @@ public class EndCreditsRebornTheme : UnityEngine.MonoBehaviour {
 	}
 	
 	public virtual void Start () {
-		if ((UnityEngine.Object)UnityEngine.GameObject.Find("bgm") == (UnityEngine.Object)null && (UnityEngine.Object)UnityEngine.GameObject.Find("bgmMainMenu") == (UnityEngine.Object)null) {
-			bgm = (object)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/sounds/bgm/endCredits", typeof(UnityEngine.GameObject))) as UnityEngine.GameObject;
-			((UnityEngine.Object)bgm).name = "bgmEndCredits";
+		if (UnityEngine.GameObject.Find("bgm") == null && UnityEngine.GameObject.Find("bgmMainMenu") == null) {
+			bgm = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/sounds/bgm/endCredits", typeof(UnityEngine.GameObject))) as UnityEngine.GameObject;
+			bgm.name = "bgmEndCredits";
 		}
 	}
 	

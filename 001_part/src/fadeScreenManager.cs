@@ -13,8 +13,8 @@ public class FadeScreenManager : UnityEngine.MonoBehaviour {
 		// Alpha below zero is reached only by FadeInOut's decrement, so it marks the end of the
 		// fade-in.
 		if (!(fadeScreenComp.GetTextureAlpha() >= 0)) {
-			UnityEngine.Object.Destroy((UnityEngine.Object)fadeScreen);
-			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+			UnityEngine.Object.Destroy(fadeScreen);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 	
