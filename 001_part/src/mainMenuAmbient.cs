@@ -12,16 +12,16 @@ public class MainMenuAmbient : UnityEngine.MonoBehaviour {
 	public virtual System.Collections.IEnumerator Start () {
 		// A zero wait defers the lookup by a frame, so a music object from the previous scene is
 		// found.
-		yield return new UnityEngine.WaitForSeconds((float)0);
+		yield return new UnityEngine.WaitForSeconds(0);
 		bgmusic = UnityEngine.GameObject.Find("bgmMainMenu");
-		UnityEngine.MonoBehaviour.print((object)Boo.Lang.Runtime.RuntimeServices.op_Addition("This object is : ", (object)bgmusic));
+		UnityEngine.MonoBehaviour.print(Boo.Lang.Runtime.RuntimeServices.op_Addition("This object is : ", bgmusic));
 		// Music is created only if none exists and the saved mute flag is 0.
-		if ((UnityEngine.Object)bgmusic == (UnityEngine.Object)null && UnityEngine.PlayerPrefs.GetInt("muteMusic") == 0) {
-			UnityEngine.MonoBehaviour.print((object)Boo.Lang.Runtime.RuntimeServices.op_Addition("This object is : ", (object)bgmusic));
-			bgmusic = (object)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/sounds/bgm/mainTheme", typeof(UnityEngine.GameObject))) as UnityEngine.GameObject;
-			((UnityEngine.Object)bgmusic).name = "bgmMainMenu";
-			yield return new UnityEngine.WaitForSeconds((float)0);
-			UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)bgmusic.gameObject);
+		if (bgmusic == null && UnityEngine.PlayerPrefs.GetInt("muteMusic") == 0) {
+			UnityEngine.MonoBehaviour.print(Boo.Lang.Runtime.RuntimeServices.op_Addition("This object is : ", bgmusic));
+			bgmusic = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/sounds/bgm/mainTheme", typeof(UnityEngine.GameObject))) as UnityEngine.GameObject;
+			bgmusic.name = "bgmMainMenu";
+			yield return new UnityEngine.WaitForSeconds(0);
+			UnityEngine.Object.DontDestroyOnLoad(bgmusic.gameObject);
 		}
 	}
 	
@@ -32,14 +32,14 @@ public class MainMenuAmbient : UnityEngine.MonoBehaviour {
 	public virtual new System.Collections.IEnumerator muteMusicOnOff () {
 		// Muting destroys the music object. Unmuting creates a fresh one instead of resuming.
 		if (UnityEngine.PlayerPrefs.GetInt("muteMusic") == 0) {
-			bgmusic.audio.volume = (float)0;
-			UnityEngine.Object.Destroy((UnityEngine.Object)bgmusic);
+			bgmusic.audio.volume = 0;
+			UnityEngine.Object.Destroy(bgmusic);
 			UnityEngine.PlayerPrefs.SetInt("muteMusic", 1);
 		} else {
-			bgmusic = (object)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/sounds/bgm/mainTheme", typeof(UnityEngine.GameObject))) as UnityEngine.GameObject;
-			((UnityEngine.Object)bgmusic).name = "bgmMainMenu";
-			yield return new UnityEngine.WaitForSeconds((float)0);
-			UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)bgmusic.gameObject);
+			bgmusic = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/sounds/bgm/mainTheme", typeof(UnityEngine.GameObject))) as UnityEngine.GameObject;
+			bgmusic.name = "bgmMainMenu";
+			yield return new UnityEngine.WaitForSeconds(0);
+			UnityEngine.Object.DontDestroyOnLoad(bgmusic.gameObject);
 			UnityEngine.PlayerPrefs.SetInt("muteMusic", 0);
 		}
 	}
