@@ -15,14 +15,14 @@ public class FadeInOut : UnityEngine.MonoBehaviour {
 	}
 	
 	public virtual void Start () {
-		myGuiTexture = ((UnityEngine.Component)((object)((UnityEngine.Component)this).gameObject.GetComponent(typeof(UnityEngine.GUITexture)) as UnityEngine.GUITexture)).guiTexture;
+		myGuiTexture = (this.gameObject.GetComponent(typeof(UnityEngine.GUITexture)) as UnityEngine.GUITexture).guiTexture;
 		// Start fully opaque. Example: 1 / 0.0055 gives about 182 ticks of 0.05 s, roughly 9.1 s
 		// of fade.
 		int alpha = 1;
 		UnityEngine.Color newGuiAlpha = myGuiTexture.color;
 		newGuiAlpha.a = alpha;
 		myGuiTexture.color = newGuiAlpha;
-		InvokeRepeating("BackgroundFlick", (float)0, BackgroundFlickSpeed);
+		InvokeRepeating("BackgroundFlick", 0, BackgroundFlickSpeed);
 	}
 	
 	public virtual new void BackgroundFlick () {
@@ -35,7 +35,7 @@ public class FadeInOut : UnityEngine.MonoBehaviour {
 				fadedColor.a = newAlpha;
 				myGuiTexture.color = fadedColor;
 				if (!(myGuiTexture.color.a >= 0) && doAlsoFadeOut) {
-					StartCoroutine_Auto(FadeOut((float)3));
+					StartCoroutine_Auto(FadeOut(3));
 				}
 			}
 		} else {

@@ -17,8 +17,8 @@ public class MainMenuBackGround : UnityEngine.MonoBehaviour {
 	}
 	
 	public virtual void Start () {
-		myGuiTexture = ((UnityEngine.Component)((object)((UnityEngine.Component)this).gameObject.GetComponent(typeof(UnityEngine.GUITexture)) as UnityEngine.GUITexture)).guiTexture;
-		InvokeRepeating("BackgroundFlick", (float)0, BackgroundFlickSpeed);
+		myGuiTexture = (this.gameObject.GetComponent(typeof(UnityEngine.GUITexture)) as UnityEngine.GUITexture).guiTexture;
+		InvokeRepeating("BackgroundFlick", 0, BackgroundFlickSpeed);
 	}
 	
 	public virtual new void BackgroundFlick () {
