@@ -18,9 +18,8 @@ public class FadeInOut : UnityEngine.MonoBehaviour {
 		myGuiTexture = (this.gameObject.GetComponent(typeof(UnityEngine.GUITexture)) as UnityEngine.GUITexture).guiTexture;
 		// Start fully opaque. Example: 1 / 0.0055 gives about 182 ticks of 0.05 s, roughly 9.1 s
 		// of fade.
-		int alpha = 1;
 		UnityEngine.Color newGuiAlpha = myGuiTexture.color;
-		newGuiAlpha.a = alpha;
+		newGuiAlpha.a = 1;
 		myGuiTexture.color = newGuiAlpha;
 		InvokeRepeating("BackgroundFlick", 0, BackgroundFlickSpeed);
 	}
@@ -30,9 +29,8 @@ public class FadeInOut : UnityEngine.MonoBehaviour {
 			// Once alpha is below zero, this branch stops changing it. FadeOut can then start only
 			// once.
 			if (!(myGuiTexture.color.a < 0)) {
-				float newAlpha = myGuiTexture.color.a - fadeOutCycles;
 				UnityEngine.Color fadedColor = myGuiTexture.color;
-				fadedColor.a = newAlpha;
+				fadedColor.a -= fadeOutCycles;
 				myGuiTexture.color = fadedColor;
 				if (!(myGuiTexture.color.a >= 0) && doAlsoFadeOut) {
 					StartCoroutine_Auto(FadeOut(3));
@@ -41,9 +39,8 @@ public class FadeInOut : UnityEngine.MonoBehaviour {
 		} else {
 			// This runs from InvokeRepeating, so deltaTime is the current frame's delta and not
 			// the 0.05 s tick.
-			float newAlpha2 = myGuiTexture.color.a + 0.01f * UnityEngine.Time.deltaTime;
 			UnityEngine.Color risingColor = myGuiTexture.color;
-			risingColor.a = newAlpha2;
+			risingColor.a += 0.01f * UnityEngine.Time.deltaTime;
 			myGuiTexture.color = risingColor;
 		}
 	}
@@ -61,9 +58,8 @@ public class FadeInOut : UnityEngine.MonoBehaviour {
 	/// </summary>
 	public virtual new System.Collections.IEnumerator FadeOut (float secs) {
 		yield return new UnityEngine.WaitForSeconds(secs);
-		int alpha = 0;
 		UnityEngine.Color hiddenColor = myGuiTexture.color;
-		hiddenColor.a = alpha;
+		hiddenColor.a = 0;
 		myGuiTexture.color = hiddenColor;
 		switchTo = true;
 	}
