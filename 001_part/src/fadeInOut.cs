@@ -18,9 +18,9 @@ public class FadeInOut : UnityEngine.MonoBehaviour {
 		myGuiTexture = (this.gameObject.GetComponent(typeof(UnityEngine.GUITexture)) as UnityEngine.GUITexture).guiTexture;
 		// Start fully opaque. Example: 1 / 0.0055 gives about 182 ticks of 0.05 s, roughly 9.1 s
 		// of fade.
-		UnityEngine.Color newGuiAlpha = myGuiTexture.color;
-		newGuiAlpha.a = 1;
-		myGuiTexture.color = newGuiAlpha;
+		UnityEngine.Color opaqueColor = myGuiTexture.color;
+		opaqueColor.a = 1;
+		myGuiTexture.color = opaqueColor;
 		InvokeRepeating("BackgroundFlick", 0, BackgroundFlickSpeed);
 	}
 	
