@@ -23,14 +23,12 @@ public class MainMenuBackGround : UnityEngine.MonoBehaviour {
 	
 	public virtual new void BackgroundFlick () {
 		tempAlpha = myGuiTexture.color.a;
-		int screenWidth = UnityEngine.Screen.width;
 		// Resized on every tick, so a screen resolution change is followed within 0.05 s.
 		UnityEngine.Rect widthInset = myGuiTexture.pixelInset;
-		widthInset.width = screenWidth;
+		widthInset.width = UnityEngine.Screen.width;
 		myGuiTexture.pixelInset = widthInset;
-		int screenHeight = UnityEngine.Screen.height;
 		UnityEngine.Rect heightInset = myGuiTexture.pixelInset;
-		heightInset.height = screenHeight;
+		heightInset.height = UnityEngine.Screen.height;
 		myGuiTexture.pixelInset = heightInset;
 		// Alpha moves between 0.25 and 0.5 in steps of 0.005. That is 50 ticks of 0.05 s, about
 		// 2.5 s each way.
@@ -39,9 +37,8 @@ public class MainMenuBackGround : UnityEngine.MonoBehaviour {
 		} else {
 			if (!(tempAlpha >= 0.5f)) tempAlpha += 0.005f; else switchVal = true;
 		}
-		float newAlpha = tempAlpha;
 		UnityEngine.Color newColor = myGuiTexture.color;
-		newColor.a = newAlpha;
+		newColor.a = tempAlpha;
 		myGuiTexture.color = newColor;
 	}
 	
