@@ -24,9 +24,8 @@ public class creditsText : MonoBehaviour
 	{
 		// Hide "The End" first. This writes to the font's shared material, so every text using
 		// that font is affected.
-		int fadeValue = 0;
 		Color tempFadeText = myTheEndText.guiText.font.material.color;
-		tempFadeText.a = fadeValue;
+		tempFadeText.a = 0;
 		myTheEndText.guiText.font.material.color = tempFadeText;
 		myCreditsText.pixelOffset = myCreditsPos;
 		myCreditsText.text = " � Thank You For Playing Dead Strike! \n\nWhats Next? \nTry Harder Characters.\nKill More Zoombies \nCollect More Money \nTry the Game with Cheats\n\nGet a better rank & try to be the number one Zoombie Killer! ";
@@ -61,16 +60,14 @@ public class creditsText : MonoBehaviour
 		{
 			if (isTheEnd)
 			{
-				int v = 4250;
 				Vector2 tmp = myCreditsText.pixelOffset;
-				tmp.y = v;
+				tmp.y = 4250;
 				myCreditsText.pixelOffset = tmp;
 			}
 			else
 			{
-				int v = (-290);
 				Vector2 tmp = myCreditsText.pixelOffset;
-				tmp.y = v;
+				tmp.y = -290;
 				myCreditsText.pixelOffset = tmp;
 			}
 		}
@@ -80,9 +77,8 @@ public class creditsText : MonoBehaviour
 			// per second, reaching full after about 4 s.
 			if (myCreditsText.pixelOffset.y > 4150)
 			{
-				float v = myTheEndText.guiText.font.material.color.a + 0.25f * Time.deltaTime;
 				Color tmp = myTheEndText.guiText.font.material.color;
-				tmp.a = v;
+				tmp.a += 0.25f * Time.deltaTime;
 				myTheEndText.guiText.font.material.color = tmp;
 			}
 		}
