@@ -24,9 +24,9 @@ public class creditsText : MonoBehaviour
 	{
 		// Hide "The End" first. This writes to the font's shared material, so every text using
 		// that font is affected.
-		Color tempFadeText = myTheEndText.guiText.font.material.color;
-		tempFadeText.a = 0;
-		myTheEndText.guiText.font.material.color = tempFadeText;
+		Color theEndColor = myTheEndText.guiText.font.material.color;
+		theEndColor.a = 0;
+		myTheEndText.guiText.font.material.color = theEndColor;
 		myCreditsText.pixelOffset = myCreditsPos;
 		myCreditsText.text = " � Thank You For Playing Dead Strike! \n\nWhats Next? \nTry Harder Characters.\nKill More Zoombies \nCollect More Money \nTry the Game with Cheats\n\nGet a better rank & try to be the number one Zoombie Killer! ";
 		myCreditsText.text =  RuntimeServices.op_Addition(myCreditsText.text,"\n \n \n \n \n \n \n \n \n ...\n \n \n \n \n \n \n \n \n \n \n \n \n \n ... hmm still here...\n \n ... nothing to see here ...");
@@ -60,15 +60,15 @@ public class creditsText : MonoBehaviour
 		{
 			if (isTheEnd)
 			{
-				Vector2 tmp = myCreditsText.pixelOffset;
-				tmp.y = 4250;
-				myCreditsText.pixelOffset = tmp;
+				Vector2 creditsOffset = myCreditsText.pixelOffset;
+				creditsOffset.y = 4250;
+				myCreditsText.pixelOffset = creditsOffset;
 			}
 			else
 			{
-				Vector2 tmp = myCreditsText.pixelOffset;
-				tmp.y = -290;
-				myCreditsText.pixelOffset = tmp;
+				Vector2 creditsOffset = myCreditsText.pixelOffset;
+				creditsOffset.y = -290;
+				myCreditsText.pixelOffset = creditsOffset;
 			}
 		}
 		if (isTheEnd)
@@ -77,9 +77,9 @@ public class creditsText : MonoBehaviour
 			// per second, reaching full after about 4 s.
 			if (myCreditsText.pixelOffset.y > 4150)
 			{
-				Color tmp = myTheEndText.guiText.font.material.color;
-				tmp.a += 0.25f * Time.deltaTime;
-				myTheEndText.guiText.font.material.color = tmp;
+				Color theEndColor = myTheEndText.guiText.font.material.color;
+				theEndColor.a += 0.25f * Time.deltaTime;
+				myTheEndText.guiText.font.material.color = theEndColor;
 			}
 		}
 	}
