@@ -30,9 +30,8 @@ public class themeManager : MonoBehaviour
 	}
 	
 	public virtual void Awake () {
-		var setTrue = true;
 
-		if(PlayerPrefs.HasKey("Level Index") == setTrue){
+		if(PlayerPrefs.HasKey("Level Index")){
 			levelIndex = PlayerPrefs.GetInt("Level Index");
 			// Odd levels give a fractional half above its truncation, so they are night; for
 			// example level 3 gives 1.5 against 1, while level 4 gives 2 against 2 and is day.
@@ -90,8 +89,7 @@ public class themeManager : MonoBehaviour
 	}
 	
 	public virtual void StartAmbient () {
-		var theNewMusic = isDay ? ((GameObject)Instantiate (Resources.Load ("prefabs/sounds/bgm/ambient1",typeof (GameObject)))) : ((GameObject)Instantiate (Resources.Load ("prefabs/sounds/bgm/ambient2",typeof (GameObject))));		
-		ambient = theNewMusic;
+		ambient = isDay ? ((GameObject)Instantiate (Resources.Load ("prefabs/sounds/bgm/ambient1",typeof (GameObject)))) : ((GameObject)Instantiate (Resources.Load ("prefabs/sounds/bgm/ambient2",typeof (GameObject))));		
 		ambient.name = "Bgm ambient";
 		lastAmbientName = "Bgm ambient";
 	}
