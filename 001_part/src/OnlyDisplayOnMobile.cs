@@ -19,15 +19,15 @@ public class OnlyDisplayOnMobile : MonoBehaviour
 	public void SetRenderersEnabled( bool use )
 	{
 		Debug.Log("ENABLED:" + use);
-		foreach (Renderer temp in this.gameObject.GetComponentsInChildren(typeof(Renderer)))
+		foreach (Renderer childRenderer in this.gameObject.GetComponentsInChildren(typeof(Renderer)))
 		{			
-			temp.enabled = use;
+			childRenderer.enabled = use;
 			Debug.Log("   Disabled");
 		}
 		
-		foreach (GUIText temp in this.gameObject.GetComponentsInChildren(typeof(GUIText)))
+		foreach (GUIText childText in this.gameObject.GetComponentsInChildren(typeof(GUIText)))
 		{			
-			temp.enabled = use;
+			childText.enabled = use;
 			Debug.Log("   Disabled");
 		}
 		
