@@ -15,7 +15,7 @@ public class PlayerMenuCharacterTexts : MonoBehaviour
 	public MoneyExpManager moneyExperienceRef;
 	
 	private player playerMplayer;
-	private int tempInt;
+	private int playerEnergy;
 	public Transform bioTextureSwitchTrans;
 	private GameObject currentPBio;
 	
@@ -55,32 +55,32 @@ public class PlayerMenuCharacterTexts : MonoBehaviour
 		// index.
 		if(playerMplayer.GetPlayerIndex()==1)
 		{
-			tempInt = playerMplayer.GetPlayerEnergy();
-			energyText.text = "" + tempInt + "/" + playerMplayer.GetPlayerTopEnergy();//topenergy can be changeable by upgrading!
+			playerEnergy = playerMplayer.GetPlayerEnergy();
+			energyText.text = "" + playerEnergy + "/" + playerMplayer.GetPlayerTopEnergy();//topenergy can be changeable by upgrading!
 			firingText.text = "6/10";
 			stealthText.text = "4/10";
 			healingText.text = "4/10";
 		}
 		else if(playerMplayer.GetPlayerIndex()==2)
 		{
-			tempInt = playerMplayer.GetPlayerEnergy();
-			energyText.text = "" + tempInt + "/" + playerMplayer.GetPlayerTopEnergy();//topenergy can be changeable by upgrading!
+			playerEnergy = playerMplayer.GetPlayerEnergy();
+			energyText.text = "" + playerEnergy + "/" + playerMplayer.GetPlayerTopEnergy();//topenergy can be changeable by upgrading!
 			firingText.text = "3/10";
 			stealthText.text = "9/10";
 			healingText.text = "2/10";
 		}
 		else if(playerMplayer.GetPlayerIndex()==3)
 		{
-			tempInt = playerMplayer.GetPlayerEnergy();
-			energyText.text = "" + tempInt + "/" + playerMplayer.GetPlayerTopEnergy();//topenergy can be changeable by upgrading!
+			playerEnergy = playerMplayer.GetPlayerEnergy();
+			energyText.text = "" + playerEnergy + "/" + playerMplayer.GetPlayerTopEnergy();//topenergy can be changeable by upgrading!
 			firingText.text = "2/10";
 			stealthText.text = "2/10";
 			healingText.text = "10/10";
 		}
 		else
 		{
-			tempInt = playerMplayer.GetPlayerEnergy();
-			energyText.text = "" + tempInt + "/" + playerMplayer.GetPlayerTopEnergy();//topenergy can be changeable by upgrading!
+			playerEnergy = playerMplayer.GetPlayerEnergy();
+			energyText.text = "" + playerEnergy + "/" + playerMplayer.GetPlayerTopEnergy();//topenergy can be changeable by upgrading!
 			firingText.text = "9/10";
 			stealthText.text = "3/10";
 			healingText.text = "2/10";
