@@ -1,4 +1,3 @@
-using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
 
@@ -25,10 +24,9 @@ public class creditsText : MonoBehaviour
 	{
 		// Hide "The End" first. This writes to the font's shared material, so every text using
 		// that font is affected.
-		int fadeValue = 0;
-		Color tempFadeText = myTheEndText.guiText.font.material.color;
-		tempFadeText.a = fadeValue;
-		myTheEndText.guiText.font.material.color = tempFadeText;
+		Color theEndColor = myTheEndText.guiText.font.material.color;
+		theEndColor.a = 0;
+		myTheEndText.guiText.font.material.color = theEndColor;
 		myCreditsText.pixelOffset = myCreditsPos;
 		myCreditsText.text = " � Thank You For Playing Dead Strike! \n\nWhats Next? \nTry Harder Characters.\nKill More Zoombies \nCollect More Money \nTry the Game with Cheats\n\nGet a better rank & try to be the number one Zoombie Killer! ";
 		myCreditsText.text =  RuntimeServices.op_Addition(myCreditsText.text,"\n \n \n \n \n \n \n \n \n ...\n \n \n \n \n \n \n \n \n \n \n \n \n \n ... hmm still here...\n \n ... nothing to see here ...");
@@ -62,17 +60,15 @@ public class creditsText : MonoBehaviour
 		{
 			if (isTheEnd)
 			{
-				int v = 4250;
-				Vector2 tmp = myCreditsText.pixelOffset;
-				tmp.y = v;
-				myCreditsText.pixelOffset = tmp;
+				Vector2 creditsOffset = myCreditsText.pixelOffset;
+				creditsOffset.y = 4250;
+				myCreditsText.pixelOffset = creditsOffset;
 			}
 			else
 			{
-				int v = (-290);
-				Vector2 tmp = myCreditsText.pixelOffset;
-				tmp.y = v;
-				myCreditsText.pixelOffset = tmp;
+				Vector2 creditsOffset = myCreditsText.pixelOffset;
+				creditsOffset.y = -290;
+				myCreditsText.pixelOffset = creditsOffset;
 			}
 		}
 		if (isTheEnd)
@@ -81,10 +77,9 @@ public class creditsText : MonoBehaviour
 			// per second, reaching full after about 4 s.
 			if (myCreditsText.pixelOffset.y > 4150)
 			{
-				float v = myTheEndText.guiText.font.material.color.a + 0.25f * Time.deltaTime;
-				Color tmp = myTheEndText.guiText.font.material.color;
-				tmp.a = v;
-				myTheEndText.guiText.font.material.color = tmp;
+				Color theEndColor = myTheEndText.guiText.font.material.color;
+				theEndColor.a += 0.25f * Time.deltaTime;
+				myTheEndText.guiText.font.material.color = theEndColor;
 			}
 		}
 	}
