@@ -35,7 +35,7 @@ public class ButtonsPauseManager : MonoBehaviour {
 	void  Start (){
 		// This needs a GameObject named "thirdPersonCam". If Find returns null, this line throws
 		// and Start stops.
-		myMouseLook = ((GameObject)GameObject.Find("thirdPersonCam")).GetComponent(typeof(MouseLookiPhone)) as MouseLookiPhone;
+		myMouseLook = GameObject.Find("thirdPersonCam").GetComponent(typeof(MouseLookiPhone)) as MouseLookiPhone;
 		// The menu buttons stay hidden until PauseTheGame shows them.
 		inGamePlayerMenuButtons.SetActiveRecursively(false);
 		audioSource = audio;
