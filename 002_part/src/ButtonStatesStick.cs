@@ -74,8 +74,8 @@ public class ButtonStatesStick : MonoBehaviour
                      fingerCPos.x = (fingerDirN.x * 53.0f);
                      fingerCPos.y = (fingerDirN.y) + (fingerDirN.z * 53.0f);
                      
-                     fingerCPos.x = fingerCPos.x + 75.0f;
-                     fingerCPos.y = fingerCPos.y + 245.0f;
+                     fingerCPos.x = fingerCPos.x + fingerSPos.x;
+                     fingerCPos.y = fingerCPos.y + fingerSPos.y;
 
                      thisObject.Location = fingerCPos;
                  }
