@@ -91,7 +91,7 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
             LoadStreetBuilderState();
         else
             PlayerPrefs.SetInt("Level Index", 1);
-        print(RuntimeServices.op_Addition("Level Index is: ", (object) this.levelIndex));
+        print(RuntimeServices.op_Addition("Level Index is: ", this.levelIndex));
         // In demo mode the player is sent back to scene 1 once the level index passes 2.
         if (!isDemo
             && PlayerPrefs.GetInt("demoMode") == 1 && levelIndex > 2)
@@ -263,9 +263,9 @@ public class StreetBuilder : UnityEngine.MonoBehaviour
         // exit street.
         int carPos = checked((int) UnityEngine.Mathf.Round(UnityEngine.Random.Range(2, 7)));
         if (eolStreet == 1)
-            this.bossHordeTriggerTrans.position = streetA.transform.Find(RuntimeServices.op_Addition("carPos", (object) carPos)).position;
+            this.bossHordeTriggerTrans.position = streetA.transform.Find(RuntimeServices.op_Addition("carPos", carPos)).position;
         else
-            this.bossHordeTriggerTrans.position = streetB.transform.Find(RuntimeServices.op_Addition("carPos", (object) carPos)).position;
+            this.bossHordeTriggerTrans.position = streetB.transform.Find(RuntimeServices.op_Addition("carPos", carPos)).position;
         //Randomly place an item in the street crater as a reward.
         UnityEngine.GameObject crateritem1 = null;
         // Gives 1 or 2. A result of 1 puts ammo in the crater. A result of 2 reseeds and picks
