@@ -106,9 +106,8 @@ public class player : MonoBehaviour
 	/// model whose name matches the index renames itself to "player" and destroys the other three.
 	/// </summary>
 	public virtual void  SetPlayerNames (){
-        bool a = true;
 		// An unset key is seeded with the field default 1, so a fresh install plays index 1.
-		if (PlayerPrefs.HasKey("playerIndex") == a){
+		if (PlayerPrefs.HasKey("playerIndex")){
 			mPlayerIndex = PlayerPrefs.GetInt("playerIndex");
 		}else{
 			PlayerPrefs.SetInt("playerIndex",mPlayerIndex);

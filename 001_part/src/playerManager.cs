@@ -25,27 +25,25 @@ public class playerManager : MonoBehaviour
     /// written back as the stored value.
     /// </summary>
     public virtual void LoadPlayerPrefs () {
-    	var setTrue = true;
-		
-		if( PlayerPrefs.HasKey("playerSpeed") == setTrue ) {
+		if( PlayerPrefs.HasKey("playerSpeed") ) {
 			playerSpeed = PlayerPrefs.GetFloat("playerSpeed");
 		}else{
 			PlayerPrefs.SetFloat("playerSpeed",playerSpeed);  
 		}
 
-		if( PlayerPrefs.HasKey("playerEnergy") == setTrue ) {
+		if( PlayerPrefs.HasKey("playerEnergy") ) {
 			playerEnergy = PlayerPrefs.GetInt("playerEnergy");
 		}else{
 			PlayerPrefs.SetInt("playerEnergy",playerEnergy);
 		}                
 
-		if( PlayerPrefs.HasKey("playerFiringDamage") == setTrue ) {
+		if( PlayerPrefs.HasKey("playerFiringDamage") ) {
 			playerFiringDamage = PlayerPrefs.GetInt("playerFiringDamage");
 		}else{
 			PlayerPrefs.SetInt("playerFiringDamage",playerFiringDamage);
 		}
 
-		if( PlayerPrefs.HasKey("playerReloadSpeed") == setTrue ) {
+		if( PlayerPrefs.HasKey("playerReloadSpeed") ) {
 			playerReloadSpeed = PlayerPrefs.GetFloat("playerReloadSpeed");
 		}else{
 			PlayerPrefs.SetFloat("playerReloadSpeed",playerReloadSpeed);
