@@ -264,7 +264,6 @@ public class bulletManager : MonoBehaviour
 	/// </summary>
 	public virtual void ShootFire(Vector3 pos, int damageInt)
 	{
-		bool isBigFight = true;
 		RaycastHit hit = new RaycastHit();
 		// The flame emitter is moved to the raw position before pos is adjusted, so the visible
 		// flame and the ray start at different points.
@@ -292,7 +291,7 @@ public class bulletManager : MonoBehaviour
 				{
 					// Clearing the splat flag first means the long fire is spawned only once per
 					// zombie, however many frames the flamethrower keeps hitting it.
-					if (tempZombie.GetZombieEnergy() < 1 && tempZombie.GetZombieCanBloodSplat() && tempZombie.GetZombieBigFight() != isBigFight)
+					if (tempZombie.GetZombieEnergy() < 1 && tempZombie.GetZombieCanBloodSplat() && !tempZombie.GetZombieBigFight())
 					{
 						tempZombie.SetZombieCanBloodSplat(false);
 						mBulletClone = Instantiate(mFireRef2, tempZombie.GetZombieAttachHitZoneFirePos(), Quaternion.identity) as GameObject;
@@ -338,7 +337,7 @@ public class bulletManager : MonoBehaviour
 					}
 					else
 					{
-						if (tempZombie2.GetZombieEnergy() < 1 && tempZombie2.GetZombieCanBloodSplat() && tempZombie2.GetZombieBigFight() != isBigFight)
+						if (tempZombie2.GetZombieEnergy() < 1 && tempZombie2.GetZombieCanBloodSplat() && !tempZombie2.GetZombieBigFight())
 						{
 							tempZombie2.SetZombieCanBloodSplat(false);
 							mBulletClone = Instantiate(mFireRef2, tempZombie2.GetZombieAttachHitZoneFirePos(), Quaternion.identity) as GameObject;
