@@ -75,7 +75,7 @@ public class boss : MonoBehaviour
 
 	private int zombieInitialPunchDistance;
 
-	private GameObject zombie;
+	private GameObject zombieObject;
 
 	private Transform zombieAttachHitZone;
 
@@ -258,7 +258,7 @@ public class boss : MonoBehaviour
 		gameObject.tag = "boss";
 		cachedTransform = transform;
 		cachedAnimation = animation;
-		zombie = gameObject;
+		zombieObject = gameObject;
 		// The random generator is reseeded from the real time so that bosses spawned at different
 		// moments roll different values.
 		UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup * 10000f);
@@ -534,7 +534,7 @@ public class boss : MonoBehaviour
 	public virtual void ChangeZombieLayer()
 	{
 		// Layer 2 is Unity's built-in Ignore Raycast layer, so hits stop registering on the body.
-		zombie.layer = 2;
+		zombieObject.layer = 2;
 		Invoke("StopZombieAnims", 6f);
 	}
 
@@ -543,7 +543,7 @@ public class boss : MonoBehaviour
 		// Without a ragdoll the body is hidden instead.
 		if (!zombieRagdollOn)
 		{
-			zombie.active = false;
+			zombieObject.active = false;
 		}
 		zombieState = -2;
 		cachedAnimation.Stop();
@@ -764,7 +764,7 @@ public class boss : MonoBehaviour
 			{
 				UnityEngine.Object.Destroy(root.gameObject);
 			}
-			UnityEngine.Object.Destroy(zombie);
+			UnityEngine.Object.Destroy(zombieObject);
 		}
 	}
 
@@ -874,7 +874,7 @@ public class boss : MonoBehaviour
 			zombieController.detectCollisions = false;
 			// Deactivating the boss leaves the detached root and the mesh active, so the ragdoll
 			// still simulates.
-			zombie.active = false;
+			zombieObject.active = false;
 			root.isKinematic = false;
 			lhips.isKinematic = false;
 			lknee.isKinematic = false;
@@ -928,7 +928,7 @@ public class boss : MonoBehaviour
 	{
 		if (zombieRagdollOn)
 		{
-			zombie.layer = 0;
+			zombieObject.layer = 0;
 			zombieRagdoll = false;
 			cachedAnimation.enabled = true;
 			zombieController.detectCollisions = true;

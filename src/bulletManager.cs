@@ -35,7 +35,7 @@ public class bulletManager : MonoBehaviour
 	private ParticleAnimator myBulletParticleAnimator;
 	private ParticleAnimator myFireParticleAnimator2;
 	private zombie tempZombie;
-	private boss tempZombie2;
+	private boss tempBoss;
 	private Vector3 rayDir;
 	
 	/// <summary>
@@ -141,15 +141,15 @@ public class bulletManager : MonoBehaviour
 				if (hit.collider.tag == "boss")
 				{
 					print("A zombie was hit!");
-					tempZombie2 = hit.collider.GetComponent(typeof(boss)) as boss;
-					tempZombie2.DamageZombie(damageInt);
+					tempBoss = hit.collider.GetComponent(typeof(boss)) as boss;
+					tempBoss.DamageZombie(damageInt);
 					zombieHitDir = hit.transform.forward;
 					mBulletClone = Instantiate(mBulletBloodRef, hit.point, Quaternion.identity) as GameObject;
 					mBulletClone.particleEmitter.emit = true;
 					mBulletClone.transform.forward = hit.normal;
 					mBulletClone.transform.position = hit.point + hit.normal * -0.5f;
 					Destroy(mBulletClone, 1.9f);
-					tempZombie2.playerSpotted = true;
+					tempBoss.playerSpotted = true;
 				}
 				else
 				{
@@ -224,8 +224,8 @@ public class bulletManager : MonoBehaviour
 				if (hit.collider.tag == "boss")
 				{
 					print("A zombie was hit!");
-					tempZombie2 = hit.collider.GetComponent(typeof(boss)) as boss;
-					tempZombie2.DamageZombie(damageInt);
+					tempBoss = hit.collider.GetComponent(typeof(boss)) as boss;
+					tempBoss.DamageZombie(damageInt);
 					mBulletClone = Instantiate(mBulletBloodRef, hit.point, Quaternion.identity) as GameObject;
 					mBulletClone.particleEmitter.emit = true;
 					mBulletClone.particleEmitter.minSize = 1.8f;
@@ -233,7 +233,7 @@ public class bulletManager : MonoBehaviour
 					mBulletClone.transform.forward = hit.normal;
 					mBulletClone.transform.position = hit.point + hit.normal * -0.5f;
 					Destroy(mBulletClone, 1.9f);
-					tempZombie2.playerSpotted = true;
+					tempBoss.playerSpotted = true;
 				}
 				else
 				{
@@ -324,23 +324,23 @@ public class bulletManager : MonoBehaviour
 				{
 					print("A zombie was hit!");
 					myBulletParticleAnimator.doesAnimateColor = true;
-					tempZombie2 = hit.collider.GetComponent(typeof(boss)) as boss;
-					tempZombie2.DamageZombie(damageInt);
-					if (tempZombie2.GetZombieEnergy() > 1)
+					tempBoss = hit.collider.GetComponent(typeof(boss)) as boss;
+					tempBoss.DamageZombie(damageInt);
+					if (tempBoss.GetZombieEnergy() > 1)
 					{
 						mBulletClone = Instantiate(mFireRef, hit.point, Quaternion.identity) as GameObject;
 						mBulletClone.particleEmitter.emit = true;
 						mBulletClone.transform.forward = hit.normal;
 						mBulletClone.transform.position = hit.point + hit.normal * -0.5f;
-						mBulletClone.transform.parent = tempZombie2.GetZombieAttachHitZone();
+						mBulletClone.transform.parent = tempBoss.GetZombieAttachHitZone();
 						Destroy(mBulletClone, 2.9f);
 					}
 					else
 					{
-						if (tempZombie2.GetZombieEnergy() < 1 && tempZombie2.GetZombieCanBloodSplat() && !tempZombie2.GetZombieBigFight())
+						if (tempBoss.GetZombieEnergy() < 1 && tempBoss.GetZombieCanBloodSplat() && !tempBoss.GetZombieBigFight())
 						{
-							tempZombie2.SetZombieCanBloodSplat(false);
-							mBulletClone = Instantiate(mFireRef2, tempZombie2.GetZombieAttachHitZoneFirePos(), Quaternion.identity) as GameObject;
+							tempBoss.SetZombieCanBloodSplat(false);
+							mBulletClone = Instantiate(mFireRef2, tempBoss.GetZombieAttachHitZoneFirePos(), Quaternion.identity) as GameObject;
 							mBulletClone.particleEmitter.emit = true;
 							mBulletClone.transform.forward = hit.normal;
 							mBulletClone.transform.position = hit.point + hit.normal * -0.5f;
@@ -353,11 +353,11 @@ public class bulletManager : MonoBehaviour
 							mBulletClone.particleEmitter.emit = true;
 							mBulletClone.transform.forward = hit.normal;
 							mBulletClone.transform.position = hit.point + hit.normal * -0.5f;
-							mBulletClone.transform.parent = tempZombie2.GetZombieAttachHitZone();
+							mBulletClone.transform.parent = tempBoss.GetZombieAttachHitZone();
 							Destroy(mBulletClone, 2.9f);
 						}
 					}
-					tempZombie2.playerSpotted = true;
+					tempBoss.playerSpotted = true;
 				}
 				else
 				{
